@@ -1,0 +1,45 @@
+using RenroNo.RenroNoModel;
+using RenroNo.RenroNoModel.OtherModel;
+using RenroNo.RenroNoEventTool;
+
+namespace RenroNo.BELMEZABlockCache
+{
+    /// <summary>
+    /// Undoable text edit; it swaps the content text and reapplies the saved edit type.
+    /// </summary>
+    class CommandTxtEdit : Command
+    {
+        TxtEditCacheModel cache;
+        public CommandTxtEdit(TxtEditCacheModel cache)
+        {
+            this.cache = cache;
+        }
+
+
+        public override void Redo(GraphicsScript script)
+        {
+            BasicBlockly blockly = cache.Blockly;
+            blockly.strEditType = cache.Flag;
+            blockly.ContentStr = cache.AftStr;
+        }
+
+        public override void Undo(GraphicsScript script)
+        {
+            BasicBlockly blockly = cache.Blockly;
+            blockly.strEditType = cache.Flag;
+            blockly.ContentStr = cache.BefStr;
+        }
+    }
+
+    class TxtEditCacheModel
+    {
+        BlocklyStrEditType flag;
+        string befStr, aftStr;
+        BasicBlockly blockly;
+
+        public BlocklyStrEditType Flag { get => flag; set => flag = value; }
+        public string BefStr { get => befStr; set => befStr = value; }
+        public string AftStr { get => aftStr; set => aftStr = value; }
+        public BasicBlockly Blockly { get => blockly; set => blockly = value; }
+    }
+}

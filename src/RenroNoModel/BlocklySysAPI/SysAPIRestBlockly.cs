@@ -1,0 +1,49 @@
+using RenroNo.RenroNoModel.Script;
+using RenroNo.Util;
+
+namespace RenroNo.RenroNoModel.BlocklySysAPI
+{
+    /// <summary>
+    /// 复位
+    /// </summary>
+    class SysAPIRestBlockly : SysAPIACKBlcokly
+    {
+        /// <summary>
+        /// The type reports SysAPI_Version, not a reset-specific value, so any code that switches
+        /// on M_BlockType treats this block as that type.
+        /// </summary>
+        public override BlocklyType M_BlockType => BlocklyType.SysAPI_Version;
+
+        public SysAPIRestBlockly() : this(0, 0)
+        {
+
+        }
+
+        public SysAPIRestBlockly(int x, int y) : base(x, y)
+        {
+            // This reuses the base block's drawing and editing, and only the label text is
+            // changed.
+            str = "复位";
+        }
+
+
+
+
+
+        /// <summary>
+        /// Emits "rest()" with no arguments. IsNewLine stays false when the next block is emitted.
+        /// </summary>
+        public override string BlocklyToScript(ScriptConvertModel model)
+        {
+            string str = GetNoteBef(model);
+            str += model.GetIndentStr;
+            model.IsNewLine = false;
+            str += "rest()";
+            str += GetNoteAft();
+            str += newLine;
+            str += GetNextBlocklyToScript(model);
+            return str;
+        }
+
+    }
+}

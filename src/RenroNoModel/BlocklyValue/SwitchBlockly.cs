@@ -1,0 +1,38 @@
+using ATKControl;
+using RenroNo.Util;
+using RenroNo.SynoTro;
+
+namespace RenroNo.RenroNoModel.BlocklyValue
+{
+    /// <summary>
+    /// Value block for a switch widget; it adds only its block type, widget type and type name.
+    /// </summary>
+    class SwitchBlockly : ControlBasicValueBlockly
+    {
+        public override BlocklyType M_BlockType
+        {
+            get
+            {
+                return BlocklyType.SwitchBlock;
+            }
+        }
+        public override wid_type type
+        {
+            get
+            {
+                return wid_type.wid_switch;
+            }
+        }
+
+        /// <summary>
+        /// The position goes to the base constructor, and ControlTypeName sets the label this block
+        /// shows for its widget kind.
+        /// </summary>
+        public SwitchBlockly(int x, int y) : base(x, y)
+        {
+            this.ControlTypeName = "状态开关";
+        }
+
+
+    }
+}

@@ -1,0 +1,38 @@
+using ATKControl;
+using RenroNo.Util;
+using RenroNo.SynoTro;
+
+
+namespace RenroNo.RenroNoModel.BlocklyValue
+{
+    /// <summary>
+    /// Value block for a timer widget; it adds only its block type, widget type and type name.
+    /// </summary>
+    class TimerBlockly : ControlBasicValueBlockly
+    {
+        public override BlocklyType M_BlockType
+        {
+            get
+            {
+                return BlocklyType.TimerBlock;
+            }
+        }
+        public override wid_type type
+        {
+            get
+            {
+                return wid_type.wid_timer;
+            }
+        }
+        /// <summary>
+        /// The position goes to the base constructor, and ControlTypeName sets the label this block
+        /// shows for its widget kind.
+        /// </summary>
+        public TimerBlockly(int x, int y) : base(x, y)
+        {
+            this.ControlTypeName = "定时器";
+        }
+
+
+    }
+}

@@ -1,0 +1,37 @@
+using ATKControl;
+using RenroNo.Util;
+using RenroNo.SynoTro;
+
+namespace RenroNo.RenroNoModel.BlocklyValue
+{
+    /// <summary>
+    /// Value block for a touch area widget; it adds only its block type, widget type and type name.
+    /// </summary>
+    class TouchBlockly : ControlBasicValueBlockly
+    {
+        public override BlocklyType M_BlockType
+        {
+            get
+            {
+                return BlocklyType.TouchBlock;
+            }
+        }
+        public override wid_type type
+        {
+            get
+            {
+                return wid_type.wid_touch;
+            }
+        }
+        /// <summary>
+        /// The position goes to the base constructor, and ControlTypeName sets the label this block
+        /// shows for its widget kind.
+        /// </summary>
+        public TouchBlockly(int x, int y) : base(x, y)
+        {
+            this.ControlTypeName = "触摸区";
+        }
+
+
+    }
+}

@@ -6,6 +6,7 @@ using BELMEZAControl;
 using RenroNo.RenroNoModel;
 using RenroNo.BELMEZABlockCache;
 using System.Drawing;
+using RenroNo.Util;
 
 namespace RenroNo.RenroNoEventTool
 {

@@ -5,13 +5,17 @@ using BELMEZAControl.BELMEZAControlAttrStruct;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using BELMEZAControl;
+using ATKControl;
+using RenroNo.RenroNoEventTool;
+using RenroNo.RenroNoModel.OtherModel;
+using System.Collections.Generic;
 namespace RenroNo.RenroNoModel
 {
     /// <summary>
     /// Value block for a screen control: control name, attribute group and, when the group lists
     /// attributes, an attribute, laid out left to right on one line.
     /// </summary>
-    public   class ControlBasicValueBlockly : BasicBlockly
+    public   class ControlBasicValueBlockly : BasicBlockly, IEditBlocklyInterface
     {
 
         public ControlScriptInfo controlScriptInfo;
@@ -255,6 +259,49 @@ namespace RenroNo.RenroNoModel
 
 
             return r;
+        }
+
+        private static ControlAttrInfo controlAttrInfo = new ControlAttrInfo();
+        private List<ControlAttrGroupInfo> cmbGroups;
+        private List<ParItemModel> cmbList;
+
+        /// <summary>
+        /// 下拉列表：属性组框(clickFlag 2)列出本类控件的属性组，属性框(clickFlag 3)列出所选组的属性
+        /// </summary>
+        public List<ParItemModel> GetCMBShowList()
+        {
+            cmbList = new List<ParItemModel>();
+            if (clickFlag == 2)
+            {
+                cmbGroups = controlAttrInfo.gAttrDelegates[(int)controlScriptInfo.type](controlScriptInfo.par).attrGroups;
+                foreach (ControlAttrGroupInfo group in cmbGroups)
+                    cmbList.Add(new ParItemModel(group.ShowStr, group.Script));
+            }
+            else if (clickFlag == 3)
+            {
+                foreach (ControlAttrModel attr in groupInfo.attrModels)
+                    cmbList.Add(new ParItemModel(attr.ShowStr, attr.Script));
+            }
+            return cmbList;
+        }
+
+        /// <summary>
+        /// 选中列表中的一项；换了属性组就清除原来的属性
+        /// </summary>
+        public void CMBChangeValue(object value)
+        {
+            int index = cmbList == null ? -1 : cmbList.IndexOf(value as ParItemModel);
+            if (index < 0) return;
+            if (clickFlag == 2)
+            {
+                groupInfo = cmbGroups[index];
+                controlAttr = null;
+            }
+            else if (clickFlag == 3)
+            {
+                controlAttr = groupInfo.attrModels[index];
+            }
+            ContentStr = value.ToString();
         }
     }
 }

@@ -410,8 +410,18 @@ namespace RenroNo.SynoTro
             if (!(blockly is ControlNameIDBlockly))
             {
                 // A click with nothing selected still closes both lists without changing the
-                // value.
-                if (listBox.SelectedItem != null) blockly.CMBChangeValue(listBox.SelectedItem);
+                // value. A control block's choice is recorded as one undo step.
+                if (listBox.SelectedItem != null)
+                {
+                    ControlBasicValueBlockly control = blockly as ControlBasicValueBlockly;
+                    EditControlCacheModle cache = control == null ? null : new EditControlCacheModle(control);
+                    blockly.CMBChangeValue(listBox.SelectedItem);
+                    if (cache != null)
+                    {
+                        cache.SetAfter(control);
+                        graphicsScript.AddCommand_ControlBlockEdit(cache);
+                    }
+                }
                 lb_ContentEdit.Visible = false;
                 lb_ContentEdit2.Visible = false;
                 this.Focus();

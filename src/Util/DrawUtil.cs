@@ -9,7 +9,7 @@ namespace RenroNo.Util
     /// The static sb, pen and sf are overwritten by each call, so they hold only the last values
     /// set. Callers must not rely on their state between calls.
     /// </summary>
-    public class DrawUtil
+    public static class DrawUtil
     {
         public static SolidBrush sb = null;
         public static Brush brush = null;
@@ -109,7 +109,7 @@ namespace RenroNo.Util
         }
 
 
-        public static void DrawGraphicsPathMono(Graphics g, GraphicsPath graphics, Color color)
+        public static void DrawGraphicsPathMono(this Graphics g, GraphicsPath graphics, Color color)
         {
             pen = new Pen(color);
             g.DrawPath(pen, graphics);
@@ -119,16 +119,16 @@ namespace RenroNo.Util
             pen = new Pen(color,width);
             g.DrawPath(pen, graphics);
         }
-        public static void FillGraphicsPathMone(Graphics g, GraphicsPath graphics, Color color) {
+        public static void FillGraphicsPathMone(this Graphics g, GraphicsPath graphics, Color color) {
             sb = new SolidBrush(color);
             g.FillPath(sb, graphics);
         }
 
-        public static void DrawGraphicsPathMoneBord(Graphics g, GraphicsPath graphics, Color bgColor,Color bdColor) {
+        public static void DrawGraphicsPathMoneBord(this Graphics g, GraphicsPath graphics, Color bgColor,Color bdColor) {
             FillGraphicsPathMone(g, graphics, bgColor);
         }
 
-        public static void DrawRectangle_Text(Graphics g, Rectangle r,string str,Color color, Font font)
+        public static void DrawRectangle_Text(this Graphics g, Rectangle r,string str,Color color, Font font)
         {
             sb = new SolidBrush(color);
             sf = new StringFormat();
@@ -139,7 +139,7 @@ namespace RenroNo.Util
             g.DrawString(str, font, sb, r, sf);
         }
 
-        public static void DrawRectangle_Text_Left(Graphics g, Rectangle r, string str, Color color, Font font)
+        public static void DrawRectangle_Text_Left(this Graphics g, Rectangle r, string str, Color color, Font font)
         {
             sb = new SolidBrush(color);
             sf = new StringFormat();
@@ -148,7 +148,7 @@ namespace RenroNo.Util
             g.DrawString(str, font, sb, r, sf);
         }
 
-        public static void DrawRectangle_Text(Graphics g, Point point, string str, Color color, Font font)
+        public static void DrawRectangle_Text(this Graphics g, Point point, string str, Color color, Font font)
         {
             // Recolours the shared brush instead of allocating a new one.
             SetSbColor(color);

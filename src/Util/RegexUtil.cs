@@ -3,14 +3,14 @@ using System.Text.RegularExpressions;
 
 namespace RenroNo.Util
 {
-    class RegexUtil
+    static class RegexUtil
     {
         /// <summary>
         /// 判断是否为常量
         /// </summary>
         /// <param name="str"></param>
         /// <returns></returns>
-        public static bool IsConstant(string str)
+        public static bool IsConstant(this string str)
         {
             // A null string makes Regex.IsMatch throw ArgumentNullException.
             return IsNum(str) || IsHexNum(str);

@@ -1,14 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using ATKControl.ATKLanguage;
-using ATKControl.ATKControlFrame;
 using ATKControl;
-using ATKControl.Common;
 using ATKControl.ATKLanguage.ControlAttributesName;
 using ATKControl.ATKControlAttrStruct;
-using ATKControl.ATKControlFrame.ControlArray_Container;
-namespace RenroNo.RenroNoModel.ATKControlAttrInfo
+using BELMEZAControl.BELMEZAControlAttrStruct;
+namespace RenroNo.RenroNoModel.BELMEZAControlAttrInfo
 {
     /// <summary>
     /// Builds the property lists the designer shows for each widget type. The shared fragments are

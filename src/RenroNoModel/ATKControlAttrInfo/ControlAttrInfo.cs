@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using ATKControl;
-namespace RenroNo.RenroNoModel.ATKControlAttrInfo
+namespace RenroNo.RenroNoModel.BELMEZAControlAttrInfo
 {
     /// <summary>
     /// 控件属性信息实体类

@@ -1,4 +1,5 @@
 using BELMEZAControl;
+using ATKControl;
 using BELMEZAControl.BELMEZAControlAttrStruct;
 using BELMEZAControl.BELMEZAControlPage;
 using BELMEZAControl.FunctionInterface;
@@ -16,7 +17,7 @@ namespace RenroNo.RenroNoModel.BELMEZAControlAttrInfo
     public class MesageProjectControlInfo
     {
         public PageInfoList pageList;//页面集合
-        public BELMEZAControlPage.BELMEZAPageUIList currentPage;//当前页面
+        public BELMEZAPageUIList currentPage;//当前页面
         public ControlBasic currentControl;//当前控件
         public HmiSystemConfigEdit sys;
         public HmiSystemLocal sysLocal;
@@ -52,6 +53,7 @@ namespace RenroNo.RenroNoModel.BELMEZAControlAttrInfo
         /// </summary>
         public void InitControlScriptInfo()
         {
+            ClearInfo();
             parModels.Clear();
             parModels_page.Clear();
             parModels_pub.Clear();
@@ -62,6 +64,7 @@ namespace RenroNo.RenroNoModel.BELMEZAControlAttrInfo
             for (int i = 0; i < pageList.Count; i++)
             {
                 parModels_page.Add(new ParItemModel(pageList[i].ToString()));
+                InitPageControlInfo(pageList[i]);
             }
             // Shared controls are gathered only from pages other than the current one, each named
             // "page.control"; the current page's controls are already in parModels.
@@ -147,9 +150,21 @@ namespace RenroNo.RenroNoModel.BELMEZAControlAttrInfo
             }
         }
 
+        /// <summary>
+        /// 把页面的控件按类型加入控件脚本列表；其他页面的控件标为跨页
+        /// </summary>
         void InitPageControlInfo(BELMEZAPageUIList page)
         {
-
+            for (int i = 0; i < page.Count; i++)
+            {
+                ControlScriptInfo info = new ControlScriptInfo();
+                info.type = page[i].GetWidType();
+                info.name = page[i].ToString();
+                info.pageName = page.ToString();
+                info.CrossPageFlag = page != currentPage;
+                info.par = page[i].Par;
+                infos[(int)info.type].Add(info);
+            }
         }
 
         /// <summary>

@@ -5,13 +5,11 @@ using System.Drawing.Drawing2D;
 using System.Drawing;
 using RenroNo.RenroNoEventTool;
 using RenroNo.SynoTro;
-using RenroNo.RenroNoModel.BlocklyEventTool;
 using RenroNo.RenroNoModel.Script;
 using RenroNo.RenroNoModel.ValueBlockly;
 using System.Windows.Forms;
 using RenroNo.RenroNoModel.OtherModel;
-using RenroNo.RenroNoModel.BlocklySummat;
-using RenroNo.RenroNoModel.ATKControlAttrInfo;
+using RenroNo.RenroNoModel.BELMEZAControlAttrInfo;
 
 namespace RenroNo.RenroNoModel.BlockLyControlAttr
 {

@@ -7,7 +7,6 @@ using System.Drawing.Drawing2D;
 using System.Drawing;
 using RenroNo.RenroNoEventTool;
 using RenroNo.SynoTro;
-using RenroNo.RenroNoModel.BlocklyEventTool;
 using RenroNo.RenroNoModel.Script;
 using RenroNo.RenroNoForm;
 using RenroNo.RenroNoModel.OtherModel;

@@ -1,4 +1,5 @@
 using RenroNo.RenroNoModel.Script;
+using RenroNo.RenroNoEventTool;
 using RenroNo.RenroNoModel.ValueBlockly;
 using RenroNo.SynoTro;
 using RenroNo.Util;

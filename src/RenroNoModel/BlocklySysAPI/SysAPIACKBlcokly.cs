@@ -97,6 +97,7 @@ namespace RenroNo.RenroNoModel.BlocklySysAPI
             strBlockly += @"ack()";
             strBlockly += GetNoteAft();
             strBlockly += newLine;
+            model.IsNewLine = true;
 
             //对拼接块进行转换
             strBlockly += GetNextBlocklyToScript(model);

@@ -193,6 +193,7 @@ namespace RenroNo.RenroNoModel.BlocklySysAPI
             strBlockly += @")";
             strBlockly += GetNoteAft();
             strBlockly += newLine;
+            model.IsNewLine = true;
 
             //对拼接块进行转换
             strBlockly += GetNextBlocklyToScript(model);

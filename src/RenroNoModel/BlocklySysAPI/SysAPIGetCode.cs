@@ -101,8 +101,8 @@ namespace RenroNo.RenroNoModel.BlocklySysAPI
             ret += "get_code()";
 
             ret += GetNoteAft();
-            // Unlike the other blocks, IsNewLine is left false after the line break here.
             ret += newLine;
+            model.IsNewLine = true;
             //兄弟节点积木代码
             ret += GetNextBlocklyToScript(model);
             return ret;

@@ -525,8 +525,7 @@ namespace RenroNo.RenroNoModel.BlocklySysAPI
 
         /// <summary>
         /// Emits one line of the form "move(id,x1,y1,x2,y2,time)". An example with defaults:
-        /// move(0,0,0,0,0,1000). Unlike Print, IsNewLine is not set back to true before the next
-        /// block is emitted.
+        /// move(0,0,0,0,0,1000).
         /// </summary>
         public override string BlocklyToScript(ScriptConvertModel model)
         {
@@ -551,6 +550,7 @@ namespace RenroNo.RenroNoModel.BlocklySysAPI
             str += ")";
             str += GetNoteAft();
             str += newLine;
+            model.IsNewLine = true;
             str += GetNextBlocklyToScript(model);
             return str;
         }

@@ -31,7 +31,7 @@ namespace RenroNo.RenroNoModel.BlocklySysAPI
 
 
         /// <summary>
-        /// Emits "rest()" with no arguments. IsNewLine stays false when the next block is emitted.
+        /// Emits "rest()" with no arguments.
         /// </summary>
         public override string BlocklyToScript(ScriptConvertModel model)
         {
@@ -41,6 +41,7 @@ namespace RenroNo.RenroNoModel.BlocklySysAPI
             str += "rest()";
             str += GetNoteAft();
             str += newLine;
+            model.IsNewLine = true;
             str += GetNextBlocklyToScript(model);
             return str;
         }

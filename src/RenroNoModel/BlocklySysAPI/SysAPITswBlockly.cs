@@ -156,8 +156,7 @@ namespace RenroNo.RenroNoModel.BlocklySysAPI
             str += ")";
             str += GetNoteAft();
             str += newLine;
-            // IsNewLine stays false when the next block's script is generated, unlike rtcs and
-            // vis, which reset it to true first.
+            model.IsNewLine = true;
             str += GetNextBlocklyToScript(model);
             return str;
         }

@@ -24,11 +24,11 @@ namespace RenroNo.RenroNoModel.BlocklySysAPI
         {
             string str = GetNoteBef(model);
             str += model.GetIndentStr;
-            // IsNewLine is left false when the next block's script is generated.
             model.IsNewLine = false; 
             str += "version()";
             str += GetNoteAft();
             str += newLine;
+            model.IsNewLine = true;
             str += GetNextBlocklyToScript(model);
             return str;
         }

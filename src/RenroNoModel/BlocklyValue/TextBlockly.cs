@@ -5,8 +5,7 @@ using RenroNo.SynoTro;
 namespace RenroNo.RenroNoModel.BlocklyValue
 {
     /// <summary>
-    /// Value block for a plain text widget; it shares wid_text with TextNumBlockly but has its own
-    /// BlocklyType.
+    /// Value block for a plain text widget (wid_text).
     /// </summary>
     class TextBlockly : ControlBasicValueBlockly
     {

@@ -22,7 +22,7 @@ namespace RenroNo.RenroNoModel.BlocklyValue
         {
             get
             {
-                return wid_type.wid_text;
+                return wid_type.TXT_NUMBER;
             }
         }
 

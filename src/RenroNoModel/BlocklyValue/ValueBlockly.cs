@@ -1,5 +1,5 @@
 using RenroNo.RenroNoModel.BlocklyValue;
-using RenroNo.RenroNoModel.ATKControlAttrInfo;
+using RenroNo.RenroNoModel.BELMEZAControlAttrInfo;
 using System.Collections.Generic;
 
 namespace RenroNo.RenroNoModel.BlocklyValue
@@ -160,7 +160,7 @@ namespace RenroNo.RenroNoModel.BlocklyValue
     public override BlockltFunType BlocklyFunType => BlockltFunType.ValueFunBlock;
     public override BlocklyType M_BlockType => BlocklyType.None;
     
-    public ATKControl.ATKControlAttrStruct.ControlScriptInfo controlScriptInfo;
+    public BELMEZAControl.BELMEZAControlAttrStruct.ControlScriptInfo controlScriptInfo;
     public ControlAttrGroupInfo groupInfo;
     public ControlAttrModel controlAttr;
 
@@ -220,7 +220,7 @@ namespace RenroNo.RenroNoModel.BlocklyValue
   class BarBlockly : ControlBasicValueBlockly
   {
     public override BlocklyType M_BlockType => BlocklyType.BarBlock;
-    public override ATKControl.wid_type type => ATKControl.wid_type.Btn;
+    public override ATKControl.wid_type type => ATKControl.wid_type.BAR;
     public BarBlockly(int x,int y): base(x,y)
     {
       ControlTypeName = "进度条";

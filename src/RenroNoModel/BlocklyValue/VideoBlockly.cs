@@ -20,7 +20,7 @@ namespace RenroNo.RenroNoModel.BlocklyValue
         {
             get
             {
-                return wid_type.wid_text;
+                return wid_type.VIDEO;
             }
         }
         /// <summary>

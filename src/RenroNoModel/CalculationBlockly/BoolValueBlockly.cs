@@ -1,6 +1,8 @@
 using System;
 using System.Drawing.Drawing2D;
 using RenroNo.RenroNoModel.MInterface;
+using RenroNo.RenroNoModel.Script;
+using RenroNo.RenroNoEventTool;
 using RenroNo.SynoTro;
 using RenroNo.Util;
 

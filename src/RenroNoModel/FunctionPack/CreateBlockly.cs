@@ -1,16 +1,13 @@
-using RenroNo.RenroNoModel.ATKControlAttrInfo;
+using RenroNo.RenroNoModel.BELMEZAControlAttrInfo;
 using RenroNo.RenroNoModel.BlocklyArray;
 using RenroNo.RenroNoModel.BlockLyControlAttr;
 using RenroNo.RenroNoModel.BlocklyCalculation;
-using RenroNo.RenroNoModel.BlocklyCalculationBlockly;
 using RenroNo.RenroNoModel.BlocklyLogic;
 using RenroNo.RenroNoModel.BlocklyProcess;
 using RenroNo.RenroNoModel.BlocklySys;
 using RenroNo.RenroNoModel.BlocklySysAPI;
 using RenroNo.RenroNoModel.BlocklyValue;
 using RenroNo.RenroNoModel.CalculationBlockly;
-using RenroNo.RenroNoModel.ControlBlockly;
-using RenroNo.RenroNoModel.FunTypeBlockly;
 using RenroNo.RenroNoModel.ValueBlockly;
 using System.Collections.Generic;
 

@@ -1648,6 +1648,9 @@ namespace RenroNo.RenroNoModel.Script
             if (i > 0)
                 less.subBlock = ParseValue(script[i - 1]);
 
+            if (less.subBlock != null)
+                less.subBlock.UpBlockly = less;
+
             graphicsScript.AddBlockly(less);
 
             return less;
@@ -1791,8 +1794,8 @@ namespace RenroNo.RenroNoModel.Script
             }
 
             // Adds the pending operand only if something was already split, so a list with no
-            // operator returns an empty result.
-            if (words != null && wait.Count > 0)
+            // operator returns an empty result; an empty operand after the last one is not added.
+            if (words.Count > 0 && wait.Count > 0)
             {
                 wait.Add(words);
             }
@@ -2088,7 +2091,7 @@ namespace RenroNo.RenroNoModel.Script
 
         /// <summary>
         /// Joins the tokens after "//" to the line end into one string and advances i. It returns
-        /// an empty string when the comment has fewer than two tokens.
+        /// an empty string when the comment has no tokens.
         /// </summary>
         string ParseNote_bef(List<string> script, ref int i)
         {
@@ -2097,7 +2100,7 @@ namespace RenroNo.RenroNoModel.Script
             {
                 List<string> noteList = SplitNote(script, ref i);
 
-                if (noteList.Count < 2)
+                if (noteList.Count < 1)
                     return str;
 
                 for (int j = 0; j < noteList.Count; j++)
@@ -2119,7 +2122,7 @@ namespace RenroNo.RenroNoModel.Script
             {
                 List<string> noteList = SplitNote(script, ref i);
 
-                if (noteList.Count < 2)
+                if (noteList.Count < 1)
                     return str;
 
                 for (int j = 0; j < noteList.Count; j++)

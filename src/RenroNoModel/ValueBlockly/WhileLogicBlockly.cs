@@ -3,7 +3,6 @@ using RenroNo.RenroNoModel.OtherModel;
 using RenroNo.RenroNoModel.Toolbox;
 using RenroNo.SynoTro;
 using RenroNo.Util;
-using ATKControl.Component;
 using System;
 using System.Collections.Generic;
 using System.Drawing;

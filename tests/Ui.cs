@@ -20,7 +20,7 @@ namespace RenroNo.Tests
         {
             Program.InitFonts();
             MainForm form = new MainForm(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "sample-project.txt"));
-            form.CreateControl();
+            form.Show();
             return form;
         }
 

@@ -3,7 +3,6 @@ using System.Linq;
 using System.Windows.Forms;
 using RenroNo.RenroNoForm;
 using RenroNo.RenroNoModel;
-using RenroNo.RenroNoModel.OtherModel;
 using Xunit;
 
 namespace RenroNo.Tests
@@ -23,11 +22,8 @@ namespace RenroNo.Tests
         static void Choose(MainForm form, Rectangle box, string show)
         {
             Ui.Click(form.workSpace, Ui.Centre(box));
-            ListBox list = form.workSpace.lb_ContentEdit;
-            Assert.True(list.Visible);
-            int index = list.Items.Cast<ParItemModel>().ToList().FindIndex(i => i.Str_show == show);
-            list.TopIndex = index;
-            Ui.Mouse(list, "Down", MouseButtons.Left, Ui.Centre(list.GetItemRectangle(index)));
+            Assert.True(form.workSpace.lb_ContentEdit.Visible);
+            Ui.Choose(form.workSpace.lb_ContentEdit, show);
             Ui.Paint(form.workSpace);
         }
 

@@ -41,7 +41,7 @@ namespace RenroNo.Tests
                 "{",
                 "  t0.txt+=\"a\"",
                 "}      //tail",
-                "while(a<5)",
+                "while(1)",
                 "{",
                 "  a++",
                 "}",

@@ -58,6 +58,18 @@ namespace RenroNo.Tests
             Paint(space);
         }
 
+        /// <summary>
+        /// Clicks the list's item shown as show.
+        /// </summary>
+        public static void Choose(ListBox list, string show)
+        {
+            int index = list.Items.Cast<object>().ToList().FindIndex(i => i.ToString() == show);
+            list.TopIndex = index;
+            Point p = Centre(list.GetItemRectangle(index));
+            Mouse(list, "Down", MouseButtons.Left, p);
+            Mouse(list, "Up", MouseButtons.Left, p);
+        }
+
         public static void Key(Control c, Keys keys)
         {
             Call(c, "OnKeyDown", new KeyEventArgs(keys));

@@ -154,6 +154,7 @@ namespace RenroNo.SynoTro
                     txtModel.AftStr = textBox.Text;
                     txtModel.Blockly = basicBlockly;
                     txtModel.Flag = basicBlockly.strEditType;
+                    txtModel.Mode = basicBlockly.editMode;
                     graphicsScript.AddCommand_BlockTxtEdit(txtModel);
                 }
                 basicBlockly.ContentStr = textBox.Text;
@@ -485,6 +486,7 @@ namespace RenroNo.SynoTro
                     txtModel.AftStr = textBox.Text;
                     txtModel.Blockly = basicBlockly;
                     txtModel.Flag = basicBlockly.strEditType;
+                    txtModel.Mode = basicBlockly.editMode;
                     graphicsScript.AddCommand_BlockTxtEdit(txtModel);
                 }
                 basicBlockly.ContentStr = textBox.Text;

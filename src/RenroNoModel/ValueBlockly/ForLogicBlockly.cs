@@ -481,7 +481,7 @@ namespace RenroNo.RenroNoModel.ValueBlockly
             // Header parts are emitted inline, so children must not write leading indentation.
             model.IsNewLine = false;
             sb.Append(GetBlocklyToScript(subBlock_Init, model)+";");
-            sb.Append(GetBlocklyToScript(subBlock_Bool, model) + ";");            
+            sb.Append((subBlock_Bool != null ? GetBlocklyToScript(subBlock_Bool, model) : str_bool) + ";");
             sb.Append(GetBlocklyToScript(subBlock_Calculate, model));
             sb.Append(")");
             sb.Append(base.GetNoteCen(model));

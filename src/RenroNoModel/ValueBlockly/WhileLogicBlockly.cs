@@ -230,7 +230,8 @@ namespace RenroNo.RenroNoModel.ValueBlockly
             builder.Append(GetNoteBef(model));
             // Indent for the body goes up before it is written and down after, so the closing
             // brace lines up with "while".
-            builder.Append(model.GetIndentStr + "while(" + GetBlocklyToScript(subBlock_Bool) + ")");
+            // A snapped condition block overrides the typed condition text.
+            builder.Append(model.GetIndentStr + "while(" + (subBlock_Bool != null ? GetBlocklyToScript(subBlock_Bool) : str_bool) + ")");
             builder.Append(GetNoteCen(model));
             builder.Append(newLine);
             builder.Append(model.GetIndentStr + "{\r\n");

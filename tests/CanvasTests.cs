@@ -1,0 +1,222 @@
+using System.Drawing;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using RenroNo.RenroNoForm;
+using RenroNo.RenroNoModel;
+using RenroNo.RenroNoModel.BlockLyControlAttr;
+using RenroNo.RenroNoModel.BlocklyProcess;
+using RenroNo.RenroNoModel.CalculationBlockly;
+using RenroNo.RenroNoModel.OtherModel;
+using RenroNo.RenroNoModel.ValueBlockly;
+using RenroNo.SynoTro;
+using Xunit;
+
+namespace RenroNo.Tests
+{
+    public class CanvasTests
+    {
+        MainForm form = Ui.NewMainForm();
+        WorkSpace space => form.workSpace;
+        GraphicsScript script => form.workSpace.graphicsScript;
+
+        BasicBlockly Add(string item)
+        {
+            form.toolbox.SelectedIndex = form.toolbox.Items.Cast<object>().ToList().FindIndex(i => i.ToString() == item);
+            BasicBlockly blockly = form.toolbox.AddSelected();
+            Ui.Paint(space);
+            return blockly;
+        }
+
+        /// <summary>
+        /// Drags with the left button from p to q, the canvas repainted between moves as the
+        /// main window's timer does.
+        /// </summary>
+        void Drag(Point p, Point q)
+        {
+            Ui.Paint(space);
+            Ui.Mouse(space, "Down", MouseButtons.Left, p);
+            Ui.Mouse(space, "Move", MouseButtons.Left, q);
+            Ui.Paint(space);
+            Ui.Mouse(space, "Move", MouseButtons.Left, q);
+            Ui.Mouse(space, "Up", MouseButtons.Left, q);
+            Ui.Paint(space);
+        }
+
+        static Point Offset(Point p, int dx, int dy) => new Point(p.X + dx, p.Y + dy);
+
+        ToolStripMenuItem MenuItem(string name) =>
+            (ToolStripMenuItem)typeof(WorkSpace).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(space);
+
+        [Fact]
+        public void ClickSelectsTheBlockAndTheHandIsDrawnBesideIt()
+        {
+            BasicBlockly rest = Add("SysAPI_Rest");
+            Ui.Click(space, Ui.Centre(rest.M_Rect));
+            Assert.Same(rest, script.curBlockly);
+            using (Bitmap bmp = new Bitmap(200, 200))
+            using (Graphics g = Graphics.FromImage(bmp))
+                script.DrawBlocks(g, space.Font, space._xAxisStart, space._yAxisStart);
+        }
+
+        [Fact]
+        public void DroppedBlockSplicesUnderABlockAndIntoASlot()
+        {
+            BasicBlockly rest = Add("SysAPI_Rest");
+            BasicBlockly ack = Add("SysAPI_ACK");
+            Drag(Offset(ack.M_Rect.Location, 5, 5), Offset(rest.M_Rect.Location, 5, rest.M_Rect.Height + 10));
+            Assert.Same(ack, rest.NextBlock);
+            Assert.Same(rest, ack.UpBlockly);
+            WhileLogicBlockly loop = (WhileLogicBlockly)Add("WhileLogicBlockly");
+            Drag(Offset(rest.M_Rect.Location, 5, 5), Offset(loop.rectProcessSplic.Location, 7, 7));
+            Assert.Same(rest, loop.subBlock_Process);
+            Assert.Equal("while(0)\r\n{\r\n  rest()\r\n  ack()\r\n}\r\n", script.BlocklyToScript());
+            Assert.True(script.CheckBocklySplice());
+        }
+
+        [Fact]
+        public void DragOnEmptyCanvasFrameSelectsAndDeleteKeyDeletes()
+        {
+            Add("SysAPI_Rest");
+            Add("SysAPI_ACK");
+            BasicBlockly far = Add("SysAPI_Version");
+            far.M_Point = Offset(far.M_Point, 400, 0);
+            Drag(new Point(250, 250), new Point(40, 40));
+            Assert.Equal(new[] { "Select_Frame", "Select_Frame", "None" }, script.blocklys.Select(b => b.M_BlockState.ToString()));
+            Ui.Key(space, Keys.Delete);
+            Assert.Same(far, script.blocklys.Single());
+            Ui.Key(space, Keys.Control | Keys.Z);
+            Assert.Equal(2, script.Count);
+        }
+
+        [Fact]
+        public void RightDragPansAndRightClickOpensTheMenuWithStepCounts()
+        {
+            BasicBlockly rest = Add("SysAPI_Rest");
+            Point before = rest.M_Point;
+            int x = space._xAxisStart, y = space._yAxisStart;
+            Ui.Mouse(space, "Down", MouseButtons.Right, new Point(300, 300));
+            Ui.Mouse(space, "Move", MouseButtons.Right, new Point(300, 300));
+            Ui.Mouse(space, "Move", MouseButtons.Right, new Point(340, 320));
+            Ui.Mouse(space, "Up", MouseButtons.Right, new Point(340, 320));
+            Assert.Equal(new[] { x - 40, y - 20 }, new[] { space._xAxisStart, space._yAxisStart });
+            Ui.Paint(space);
+            Assert.Equal(before, rest.M_Point);
+            Assert.Equal(new Point(before.X - space._xAxisStart, before.Y - space._yAxisStart), rest.M_Rect.Location);
+            Assert.Equal("撤销", MenuItem("btn_Undo").Text);
+            Ui.Click(space, new Point(300, 300), null, MouseButtons.Right);
+            Assert.Equal("撤销(1)", MenuItem("btn_Undo").Text);
+            Assert.Equal("重做(0)", MenuItem("btn_Redo").Text);
+        }
+
+        [Fact]
+        public void MenuDeletesTheSelectedBlockThenClearsBlocksAndHistory()
+        {
+            BasicBlockly rest = Add("SysAPI_Rest");
+            Add("SysAPI_ACK");
+            Ui.Click(space, Ui.Centre(rest.M_Rect));
+            MenuItem("btn_DelSelectBlockly").PerformClick();
+            Assert.DoesNotContain(rest, script.blocklys);
+            Assert.Single(script.blocklys);
+            MenuItem("btn_ClearAllBlockly").PerformClick();
+            Assert.Empty(script.blocklys);
+            Assert.Equal(0, script.cacheManage.CanUndoSetp());
+        }
+
+        [Fact]
+        public void UndoRedoOverAddMoveDeleteAndATextEdit()
+        {
+            BasicBlockly rest = Add("SysAPI_Rest");
+            AssignmentBlock assign = (AssignmentBlock)Add("AssignmentBlock");
+            Point start = assign.M_Point;
+            Drag(Offset(assign.M_Rect.Location, 3, 3), Offset(rest.M_Rect.Location, 3, rest.M_Rect.Height + 5));
+            Assert.Same(assign, rest.NextBlock);
+            Ui.Click(space, Ui.Centre(assign.rectRight));
+            space.txb_Content.Text = "5";
+            Ui.Key(space.txb_Content, Keys.Return);
+            Ui.Click(space, Ui.Centre(rest.M_Rect));
+            Ui.Key(space, Keys.Delete);
+            Assert.Equal(new object[] { assign }, script.blocklys);
+            Assert.Equal(5, script.cacheManage.CanUndoSetp());
+
+            Ui.Key(space, Keys.Control | Keys.Z);
+            Assert.Equal("rest()\r\n=5\r\n", script.BlocklyToScript());
+            Ui.Key(space, Keys.Control | Keys.Z);
+            Assert.Equal("rest()\r\n=\r\n", script.BlocklyToScript());
+            Ui.Key(space, Keys.Control | Keys.Z);
+            Assert.Null(rest.NextBlock);
+            Assert.Null(assign.UpBlockly);
+            Assert.Equal(start, assign.M_Point);
+            Ui.Key(space, Keys.Control | Keys.Z);
+            Assert.Equal(new object[] { rest }, script.blocklys);
+            Ui.Key(space, Keys.Control | Keys.Z);
+            Assert.Empty(script.blocklys);
+
+            for (int i = 0; i < 5; i++) Ui.Key(space, Keys.Control | Keys.R);
+            Assert.Equal(new object[] { assign }, script.blocklys);
+            Assert.Equal("5", assign.strRight);
+        }
+
+        static Rectangle Rect(object blockly, string name) =>
+            (Rectangle)blockly.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(blockly);
+
+        [Fact]
+        public void InlineTextBoxTakesTheTextAndEnterEndsItWithOneUndoStep()
+        {
+            AssignmentBlock assign = (AssignmentBlock)Add("AssignmentBlock");
+            Ui.Click(space, Ui.Centre(assign.rectRight));
+            Assert.True(space.txb_Content.Visible);
+            Assert.False(space.RefreshFlag);
+            Ui.Key(space.txb_Content, Keys.Return);
+            Assert.False(space.txb_Content.Visible);
+            Assert.True(space.RefreshFlag);
+            Assert.Equal(1, script.cacheManage.CanUndoSetp());
+            Ui.Click(space, Ui.Centre(assign.rectRight));
+            space.txb_Content.Text = "7";
+            Ui.Key(space.txb_Content, Keys.Return);
+            Assert.Equal("7", assign.strRight);
+            Assert.Equal(2, script.cacheManage.CanUndoSetp());
+        }
+
+        [Fact]
+        public void DropDownSlotTakesTheChoiceFromTheList()
+        {
+            PlayBlockly play = (PlayBlockly)Add("PlayBlock");
+            Ui.Click(space, Ui.Centre(Rect(play, "rectRight")));
+            Assert.True(space.lb_ContentEdit.Visible);
+            Ui.Choose(space.lb_ContentEdit, "循环播放");
+            Assert.False(space.lb_ContentEdit.Visible);
+            Assert.Equal("play(0,1)\r\n", script.BlocklyToScript());
+        }
+
+        [Fact]
+        public void ControlNameBlockChoosesKindThenName()
+        {
+            ControlNameIDBlockly name = (ControlNameIDBlockly)Add("ControlNameID");
+            Ui.Click(space, Ui.Centre(Rect(name, "rect_mode")));
+            Assert.Equal(new[] { "控件", "页面", "全局控件" }, space.lb_ContentEdit.Items.Cast<object>().Select(i => i.ToString()));
+            Ui.Choose(space.lb_ContentEdit, "页面");
+            Assert.True(space.lb_ContentEdit.Visible);
+            Assert.True(space.lb_ContentEdit2.Visible);
+            Ui.Choose(space.lb_ContentEdit2, "page1");
+            Assert.False(space.lb_ContentEdit2.Visible);
+            Assert.Equal("page1", name.BlocklyToScript());
+        }
+
+        [Fact]
+        public void UserVariablesAreDeclaredRenamedAndDeleted()
+        {
+            form.txb_Script.Text = "int a,b\r\nb=a+1\r\n";
+            Ui.Button(form, "脚本转积木").PerformClick();
+            Assert.False(script.CheckedUserValue("a"));
+            Assert.True(script.CheckedUserValue("c"));
+            script.UserValueReName("a", "c");
+            Assert.Equal("int c,b\r\nb=c+1\r\n", script.BlocklyToScript());
+            script.DeleteVar("c");
+            Assert.DoesNotContain(script.blocklys, b => b is VariableBlockly && ((VariableBlockly)b).name == "c");
+            Assert.Equal("int b\r\nb=1+1\r\n", script.BlocklyToScript());
+            script.AddUserValue("d");
+            Assert.Equal("int b,d\r\nb=1+1\r\n", script.BlocklyToScript());
+        }
+    }
+}

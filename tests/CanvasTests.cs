@@ -172,8 +172,10 @@ namespace RenroNo.Tests
             Assert.True(space.RefreshFlag);
             Assert.Equal(1, script.cacheManage.CanUndoSetp());
             Ui.Click(space, Ui.Centre(assign.rectRight));
+            space.txb_Content.Focus();
             space.txb_Content.Text = "7";
             Ui.Key(space.txb_Content, Keys.Return);
+            Assert.True(space.Focused);
             Assert.Equal("7", assign.strRight);
             Assert.Equal(2, script.cacheManage.CanUndoSetp());
         }

@@ -15,7 +15,7 @@ namespace RenroNo.Tests
         {
             MainForm form = Ui.NewMainForm();
             string script = "int a\r\nif(a==1)\r\n{\r\n  t0.txt=\"ok\"\r\n}\r\n";
-            form.txb_Script.Text = script;
+            form.txb_Script.Text = script.Replace("\r\n", "\n");
             Ui.Button(form, "脚本转积木").PerformClick();
             GraphicsScript blocks = form.workSpace.graphicsScript;
             BasicBlockly top = blocks.blocklys.Single(b => b.UpBlockly == null);

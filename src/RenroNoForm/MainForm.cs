@@ -55,11 +55,21 @@ namespace RenroNo.RenroNoForm
 
             btn_ToScript.Click += (s, e) => BlocklyToScript();
             btn_ToBlockly.Click += (s, e) => ScriptToBlockly();
-            workSpace.MouseDown += (s, e) => workSpace.Focus();
+            // Mono 把焦点留在隐藏了的内嵌编辑框上，画布的快捷键就收不到；点画布或编辑框隐藏时把焦点收回画布
+            workSpace.MouseDown += (s, e) => FocusWorkSpace();
+            foreach (Control editor in workSpace.Controls)
+                editor.VisibleChanged += (s, e) => { if (!((Control)s).Visible) FocusWorkSpace(); };
             // 工作空间只置刷新标志，由定时器重绘；内嵌编辑框打开时标志被清除，以免被覆盖
             timer.Interval = 40;
             timer.Tick += (s, e) => { if (workSpace.RefreshFlag) workSpace.Invalidate(); };
             timer.Start();
+        }
+
+        private void FocusWorkSpace()
+        {
+            if (workSpace.Focused) return;
+            toolbox.Focus();
+            workSpace.Focus();
         }
 
         /// <summary>
@@ -82,7 +92,8 @@ namespace RenroNo.RenroNoForm
             GraphicsScriptConvert convert = new GraphicsScriptConvert();
             convert.graphicsScript = workSpace.graphicsScript;
             convert.mesageProjectControlInfo = workSpace.mesageProjectControlInfo;
-            convert.ScriptToBlockly(txb_Script.Text);
+            // 转换按回车换行(\r\n)分行；Mono 的文本框只用 \n
+            convert.ScriptToBlockly(txb_Script.Text.Replace("\r\n", "\n").Replace("\n", "\r\n"));
             int top = 0;
             foreach (BasicBlockly blockly in workSpace.graphicsScript.blocklys)
             {

@@ -19,11 +19,14 @@ namespace RenroNo.RenroNoModel.Toolbox
         {
             this.space = space;
             Items.Clear();
+            // 一类控件只列一次：没有自己控件类型的积木(如滚动条)会重复页面的控件
+            HashSet<ATKControl.wid_type> kinds = new HashSet<ATKControl.wid_type>();
             foreach (BlocklyType type in Enum.GetValues(typeof(BlocklyType)))
             {
                 BasicBlockly blockly = CreateBlockly.CreateBlocklyOfType(type, 0, 0);
                 if (blockly is ControlBasicValueBlockly control)
                 {
+                    if (!kinds.Add(control.type)) continue;
                     foreach (ControlScriptInfo info in space.mesageProjectControlInfo.GetControlsScript(control.type))
                         Items.Add(new ToolboxItem(type, info, control.ControlTypeName + " " + info.pageName + "." + info));
                 }

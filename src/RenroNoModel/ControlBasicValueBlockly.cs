@@ -290,8 +290,7 @@ namespace RenroNo.RenroNoModel
         /// </summary>
         public void CMBChangeValue(object value)
         {
-            int index = cmbList == null ? -1 : cmbList.IndexOf(value as ParItemModel);
-            if (index < 0) return;
+            int index = cmbList.IndexOf(value as ParItemModel);
             if (clickFlag == 2)
             {
                 groupInfo = cmbGroups[index];

@@ -1,6 +1,7 @@
 // Stand-in for the maker's control library, which cannot be had: the pages of a touch-screen
 // project, read from a text file with one line a page: the page's name, then its controls as
-// name:KIND, a trailing * marking a control that other pages may use.
+// name:KIND, a trailing * marking a control that other pages may use; a line starting with # is a
+// comment.
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -50,7 +51,7 @@ namespace BELMEZAControl.ProjectInfo
             foreach (string line in File.ReadAllLines(path))
             {
                 string[] words = line.Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
-                if (words.Length == 0) continue;
+                if (words.Length == 0 || words[0].StartsWith("#")) continue;
                 BELMEZAPageUIList page = new BELMEZAPageUIList(words[0]);
                 for (int i = 1; i < words.Length; i++)
                 {

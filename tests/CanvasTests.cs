@@ -70,7 +70,12 @@ namespace RenroNo.Tests
             WhileLogicBlockly loop = (WhileLogicBlockly)Add("WhileLogicBlockly");
             Drag(Offset(rest.M_Rect.Location, 5, 5), Offset(loop.rectProcessSplic.Location, 7, 7));
             Assert.Same(rest, loop.subBlock_Process);
-            Assert.Equal("while(0)\r\n{\r\n  rest()\r\n  ack()\r\n}\r\n", script.BlocklyToScript());
+            AssignmentBlock assign = (AssignmentBlock)Add("AssignmentBlock");
+            Drag(Offset(assign.M_Rect.Location, 3, 3), Offset(loop.M_Rect.Location, 3, loop.M_Rect.Height + 5));
+            BasicBlockly value = Add("IntValueBlockly");
+            Drag(Offset(value.M_Rect.Location, 3, 3), Offset(assign.rectLeft.Location, 5, 3));
+            Assert.Same(value, assign.leftBlock);
+            Assert.Equal("while(0)\r\n{\r\n  rest()\r\n  ack()\r\n}\r\nval=\r\n", script.BlocklyToScript());
             Assert.True(script.CheckBocklySplice());
         }
 

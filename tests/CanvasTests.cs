@@ -22,8 +22,7 @@ namespace RenroNo.Tests
 
         BasicBlockly Add(string item)
         {
-            form.toolbox.SelectedIndex = form.toolbox.Items.Cast<object>().ToList().FindIndex(i => i.ToString() == item);
-            BasicBlockly blockly = form.toolbox.AddSelected();
+            BasicBlockly blockly = Ui.AddFromToolbox(form, item);
             Ui.Paint(space);
             return blockly;
         }

@@ -11,9 +11,7 @@ namespace RenroNo.Tests
     {
         static ControlBasicValueBlockly AddControlBlock(MainForm form, string item)
         {
-            form.toolbox.SelectedIndex = form.toolbox.Items.Cast<object>().ToList().FindIndex(i => i.ToString() == item);
-            Ui.Mouse(form.toolbox, "Click", MouseButtons.Left, new Point(5, 5));
-            return (ControlBasicValueBlockly)form.workSpace.graphicsScript.blocklys.Last();
+            return (ControlBasicValueBlockly)Ui.AddFromToolbox(form, item);
         }
 
         /// <summary>

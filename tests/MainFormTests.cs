@@ -31,8 +31,7 @@ namespace RenroNo.Tests
         public void ToolboxAddsABlockThatCtrlZTakesAway()
         {
             MainForm form = Ui.NewMainForm();
-            form.toolbox.SelectedIndex = form.toolbox.Items.Cast<object>().ToList().FindIndex(i => i.ToString() == "WhileLogicBlockly");
-            Ui.Mouse(form.toolbox, "Click", MouseButtons.Left, new Point(5, 5));
+            Ui.AddFromToolbox(form, "WhileLogicBlockly");
             GraphicsScript blocks = form.workSpace.graphicsScript;
             Assert.IsType<WhileLogicBlockly>(blocks.blocklys.Single());
             Ui.Key(form.workSpace, Keys.Control | Keys.Z);
@@ -47,8 +46,7 @@ namespace RenroNo.Tests
             MainForm form = Ui.NewMainForm();
             form.txb_Script.Text = "a=1\r\n";
             Ui.Button(form, "脚本转积木").PerformClick();
-            form.toolbox.SelectedIndex = form.toolbox.Items.Cast<object>().ToList().FindIndex(i => i.ToString() == "SysAPI_Rest");
-            form.toolbox.AddSelected();
+            Ui.AddFromToolbox(form, "SysAPI_Rest");
             Ui.Button(form, "积木转脚本").PerformClick();
             Assert.Contains("积木没有拼接成一个完整的脚本", form.rtb_Log.Lines);
             form.rtb_Log.Select(form.rtb_Log.Text.IndexOf("积木没有"), 2);

@@ -5,6 +5,7 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using RenroNo.RenroNoForm;
+using RenroNo.RenroNoModel;
 using RenroNo.SynoTro;
 
 [assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
@@ -22,6 +23,16 @@ namespace RenroNo.Tests
             MainForm form = new MainForm(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "sample-project.txt"));
             form.Show();
             return form;
+        }
+
+        /// <summary>
+        /// Clicks the toolbox item shown as item; returns the block it added.
+        /// </summary>
+        public static BasicBlockly AddFromToolbox(MainForm form, string item)
+        {
+            form.toolbox.SelectedIndex = form.toolbox.Items.Cast<object>().ToList().FindIndex(i => i.ToString() == item);
+            Mouse(form.toolbox, "Click", MouseButtons.Left, new Point(5, 5));
+            return form.workSpace.graphicsScript.blocklys.Last();
         }
 
         public static object Call(object target, string method, params object[] args)

@@ -35,9 +35,11 @@ namespace RenroNo.Tests
         {
             Ui.Paint(space);
             Ui.Mouse(space, "Down", MouseButtons.Left, p);
-            Ui.Mouse(space, "Move", MouseButtons.Left, q);
-            Ui.Paint(space);
-            Ui.Mouse(space, "Move", MouseButtons.Left, q);
+            for (int i = 0; i < 3; i++)
+            {
+                Ui.Mouse(space, "Move", MouseButtons.Left, q);
+                Ui.Paint(space);
+            }
             Ui.Mouse(space, "Up", MouseButtons.Left, q);
             Ui.Paint(space);
         }
@@ -66,15 +68,17 @@ namespace RenroNo.Tests
             Drag(Offset(ack.M_Rect.Location, 5, 5), Offset(rest.M_Rect.Location, 5, rest.M_Rect.Height + 10));
             Assert.Same(ack, rest.NextBlock);
             Assert.Same(rest, ack.UpBlockly);
-            WhileLogicBlockly loop = (WhileLogicBlockly)Add("WhileLogicBlockly");
+            IfElseLogicBlockly loop = (IfElseLogicBlockly)Add("IFElseLogicBlockly");
             Drag(Offset(rest.M_Rect.Location, 5, 5), Offset(loop.rectProcessSplic.Location, 7, 7));
             Assert.Same(rest, loop.subBlock_Process);
+            BasicBlockly version = Add("SysAPI_Version");
+            Drag(Offset(version.M_Rect.Location, 5, 5), Offset(loop.rectProcessSplic2.Location, 7, 7));
             AssignmentBlock assign = (AssignmentBlock)Add("AssignmentBlock");
             Drag(Offset(assign.M_Rect.Location, 3, 3), Offset(loop.M_Rect.Location, 3, loop.M_Rect.Height + 5));
             BasicBlockly value = Add("IntValueBlockly");
             Drag(Offset(value.M_Rect.Location, 3, 3), Offset(assign.rectLeft.Location, 5, 3));
             Assert.Same(value, assign.leftBlock);
-            Assert.Equal("while(0)\r\n{\r\n  rest()\r\n  ack()\r\n}\r\nval=\r\n", script.BlocklyToScript());
+            Assert.Equal("if(0)\r\n{\r\n  rest()\r\n  ack()\r\n}\r\nelse\r\n{\r\n  version()\r\n}\r\nval=\r\n", script.BlocklyToScript());
             Assert.True(script.CheckBocklySplice());
         }
 

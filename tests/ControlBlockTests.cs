@@ -42,6 +42,10 @@ namespace RenroNo.Tests
             Ui.Key(form.workSpace, Keys.Control | Keys.R);
             Ui.Key(form.workSpace, Keys.Control | Keys.R);
             Assert.Equal("b0.bg.color", block.BlocklyToScript());
+            ControlBasicValueBlockly other = AddControlBlock(form, "文本 page1.t1");
+            Ui.Paint(form.workSpace);
+            Choose(form, other.rect2, "文本内容");
+            Assert.Equal("page1.t1.txt", other.BlocklyToScript());
         }
 
         [Fact]

@@ -59,6 +59,7 @@ namespace RenroNo.Tests
                 "vis(b0,1)",
                 "tsw(b0,1)",
                 "a-=2",
+                "t0.txt-=\"y\"      //c2",
                 "cadd(1,0,a)",
                 "caddt(1,0,100)",
                 "covx(a,b,0,0)",

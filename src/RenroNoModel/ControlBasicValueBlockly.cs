@@ -246,6 +246,8 @@ namespace RenroNo.RenroNoModel
             // control directly.
             if(controlScriptInfo!=null)
             {
+                // A control of another page is named "page.name", as Calculate shows it.
+                if (controlScriptInfo.CrossPageFlag && (uint)controlScriptInfo.type > 0) r += controlScriptInfo.pageName + ".";
                 r += controlScriptInfo.name;
             }
             if(groupInfo!=null)

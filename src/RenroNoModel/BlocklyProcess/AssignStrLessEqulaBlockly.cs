@@ -20,8 +20,8 @@ namespace RenroNo.RenroNoModel.BlocklyProcess
         }
 
         /// <summary>
-        /// Always writes its own line ending in "\r\n", with no trailing note, and converts the
-        /// next block without the conversion context.
+        /// Always writes a full statement line, with note, indent, "left-=right" and a line break,
+        /// whatever IsNewLine says.
         /// </summary>
         public override string BlocklyToScript(ScriptConvertModel model)
         {
@@ -32,13 +32,15 @@ namespace RenroNo.RenroNoModel.BlocklyProcess
             // A snapped right-hand block overrides the typed length.
             if (rightBlock != null)
             {
-                str = str + rightBlock.BlocklyToScript() + "\r\n";
+                str += rightBlock.BlocklyToScript();
             }
             else
             {
-                str = str + strRight + "\r\n";
+                str += strRight;
             }
-            str += GetBlocklyToScript(NextBlock);
+            str += GetNoteAft();
+            str += newLine;
+            str += GetNextBlocklyToScript(model);
             return str;
         }
     }

@@ -1,3 +1,4 @@
+using RenroNo.RenroNoModel.Script;
 using RenroNo.SynoTro;
 using RenroNo.Util;
 using System;
@@ -250,16 +251,33 @@ namespace RenroNo.RenroNoModel.ValueBlockly
         /// Blockly转换为脚本
         /// </summary>
         /// <returns></returns>
-        public override string BlocklyToScript()
+        public override string BlocklyToScript(ScriptConvertModel model)
         {
             string returnStr = String.Empty;
-
-            // Emits fixed layout without indentation or notes, and no fallback text when the
-            // condition slot is empty.
-            return returnStr +
-                "if(" + GetBlocklyToScript(this.subBlock_Bool) + ")\r\n{\r\n" + GetBlocklyToScript(subBlock_Process) + "\r\n}\r\n" +
-                  "else\r\n{\r\n" + GetBlocklyToScript(subBlock_Process2) + "\r\n}\r\n" +
-                GetBlocklyToScript(this.NextBlock);
+            returnStr += GetNoteBef(model);
+            returnStr += model.GetIndentStr + "if(";
+            // Written as IfLogicBlockly and ElseLogicBlockly write theirs: an empty condition slot
+            // gives the typed condition, each body is one indent level deeper.
+            if (subBlock_Bool != null) returnStr += GetBlocklyToScript(subBlock_Bool);
+            else returnStr += Str_Bool;
+            returnStr += ")";
+            returnStr += GetNoteCen(model);
+            returnStr += newLine;
+            returnStr += model.GetIndentStr + "{\r\n";
+            model.AddIndet();
+            returnStr += GetBlocklyToScript(subBlock_Process, model);
+            model.DelIndet();
+            returnStr += model.GetIndentStr + "}\r\n";
+            returnStr += model.GetIndentStr + "else\r\n";
+            returnStr += model.GetIndentStr + "{\r\n";
+            model.AddIndet();
+            returnStr += GetBlocklyToScript(subBlock_Process2, model);
+            model.DelIndet();
+            returnStr += model.GetIndentStr + "}";
+            returnStr += GetNoteAft();
+            returnStr += newLine;
+            returnStr += GetNextBlocklyToScript(model);
+            return returnStr;
         }
     }
 }

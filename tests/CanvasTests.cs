@@ -83,6 +83,26 @@ namespace RenroNo.Tests
         }
 
         [Fact]
+        public void StartBlockIsDrawnLeavesOtherSplicesAndWritesTheBlocksUnderIt()
+        {
+            BasicBlockly start = Add("StartBlockly");
+            start.M_Point = Offset(start.M_Point, 400, 0);
+            BasicBlockly beep = Add("SysAPI_Beep");
+            BasicBlockly ack = Add("SysAPI_ACK");
+            Drag(Offset(ack.M_Rect.Location, 5, 5), Offset(beep.M_Rect.Location, 5, beep.M_Rect.Height + 10));
+            Assert.Same(ack, beep.NextBlock);
+            Drag(Offset(beep.M_Rect.Location, 5, 5), Offset(start.M_Rect.Location, 5, start.M_Rect.Height + 10));
+            Assert.Same(beep, start.NextBlock);
+            Assert.Equal("beep(0,0)\r\nack()\r\n", script.BlocklyToScript());
+            using (Bitmap bmp = new Bitmap(space.Width, space.Height))
+            using (Graphics g = Graphics.FromImage(bmp))
+            {
+                script.DrawBlocks(g, space.Font, space._xAxisStart, space._yAxisStart);
+                Assert.Equal(ColorLibrary.LogicBgColor.ToArgb(), bmp.GetPixel(start.M_Rect.X + 3, start.M_Rect.Y + 15).ToArgb());
+            }
+        }
+
+        [Fact]
         public void DragOnEmptyCanvasFrameSelectsAndDeleteKeyDeletes()
         {
             Add("SysAPI_Rest");

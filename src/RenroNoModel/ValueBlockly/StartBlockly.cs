@@ -1,4 +1,5 @@
 using RenroNo.RenroNoModel.OtherModel;
+using RenroNo.RenroNoModel.Script;
 using RenroNo.Util;
 using System;
 using System.Drawing;
@@ -14,12 +15,16 @@ namespace RenroNo.RenroNoModel.ValueBlockly
         /*构造方法*/
         public StartBlockly(int x,int y):base(x,y) { }
         public string str1 = "开始";
-        /// <summary>
-        /// Draws nothing and doesn't call Calculate; its rectangles come only from outside calls to
-        /// Calculate.
-        /// </summary>
         public override void Draw()
         {
+            Calculate();
+            graphicsPath = GraphicsScopeUtils.GetProcessGraphicsPath(M_Rect);
+            DrawUtil.DrawGraphicsPathMono(g, graphicsPath, ColorLibrary.BorderLineColor);
+            DrawUtil.FillGraphicsPathMone(g, graphicsPath, ColorLibrary.LogicBgColor);
+            DrawUtil.DrawRectangle_Text(g, M_Rect, str1, ColorLibrary.StrColor, font);
+            DrawBlockly_Frame(g, graphicsPath);
+            DrawNextBlock();
+            DrawFlag = true;
         }
         public override void Calculate()
         {
@@ -46,8 +51,10 @@ namespace RenroNo.RenroNoModel.ValueBlockly
             {
                 M_BlockState = BlockState.WaitNextSplic;
             }
-            // Returns true and sets waitBlock even when nothing matched, so this block claims
-            // every drag it is asked about.
+            else
+            {
+                return false;
+            }
             waitBlock = curBlock;
             return true;
         }
@@ -56,6 +63,12 @@ namespace RenroNo.RenroNoModel.ValueBlockly
         {
             if (subBlock == NextBlock)
             { NextBlock = null; }
+        }
+
+        public override string BlocklyToScript(ScriptConvertModel model)
+        {
+            // Writes no line of its own, only the blocks under it.
+            return GetNextBlocklyToScript(model);
         }
     }
 }

@@ -80,6 +80,15 @@ namespace RenroNo.Tests
             Assert.Same(value, assign.leftBlock);
             Assert.Equal("if(0)\r\n{\r\n  rest()\r\n  ack()\r\n}\r\nelse\r\n{\r\n  version()\r\n}\r\nval=\r\n", script.BlocklyToScript());
             Assert.True(script.CheckBocklySplice());
+            BasicBlockly vis = Add("SysAPI_Vis");
+            vis.M_Point = Offset(vis.M_Point, 400, 0);
+            AssignmentBlock sum = (AssignmentBlock)Add("NumOperaAddBlockly");
+            BasicBlockly inner = Add("NumOperaAddBlockly");
+            Drag(Offset(inner.M_Rect.Location, 3, 3), Offset(sum.rectLeft.Location, 5, 3));
+            Drag(Offset(sum.M_Rect.Location, 3, 3), Offset(Rect(vis, "rect_ControlID").Location, 5, 3));
+            Assert.True(vis.M_Rect.Height > vis.LineHeight);
+            Drag(Offset(sum.M_Rect.Location, 3, 3), new Point(vis.M_Rect.X, vis.M_Rect.Bottom + 100));
+            Assert.Equal(vis.LineHeight, vis.M_Rect.Height);
         }
 
         [Fact]

@@ -63,12 +63,9 @@ namespace RenroNo.RenroNoModel.BlocklySysAPI
             DrawFlag = true;
         }
 
-        /// <summary>
-        /// Unlike the touch block, Height is not reset to LineHeight here, so the size left from
-        /// earlier layouts carries into SetMRectSize.
-        /// </summary>
         public override void Calculate()
         {
+            M_Rect.Height = LineHeight;
             rect_str = new Rectangle(M_Rect.X + LeftBlankX, M_Rect.Y + BlankY, GetStrWidth(str), GetStrHeight(str));
             rect_ControlID = CalculateBlock(block_ControlID, str_ControlID, rect_str);
             rect_str2 = GetRightRect(rect_ControlID, str2);

@@ -194,6 +194,55 @@ namespace RenroNo.Tests
             Assert.Equal("5", assign.strRight);
         }
 
+        /// <summary>
+        /// Drops block so that its top left corner lands at p.
+        /// </summary>
+        void DropAt(BasicBlockly block, Point p) => Drag(Offset(block.M_Rect.Location, 3, 3), Offset(p, 3, 3));
+
+        [Fact]
+        public void UndoRedoKeepsTheBlocksAroundAnIfBody()
+        {
+            IfLogicBlockly iff = (IfLogicBlockly)Add("IFLogicBlockly");
+            BasicBlockly rest = Add("SysAPI_Rest");
+            BasicBlockly ack = Add("SysAPI_ACK");
+            BasicBlockly version = Add("SysAPI_Version");
+            BasicBlockly[] chain = { Add("SysAPI_GetCode"), Add("SysAPI_Beep"), Add("SysAPI_Print") };
+            for (int i = 0; i < 3; i++) chain[i].M_Point = new Point(space._xAxisStart + 500, space._yAxisStart + 60 + 60 * i);
+            Ui.Paint(space);
+            DropAt(ack, new Point(rest.M_Rect.X, rest.M_Rect.Bottom + 5));
+            DropAt(rest, iff.rectProcessSplic.Location);
+            DropAt(version, new Point(iff.M_Rect.X, iff.M_Rect.Bottom + 5));
+            DropAt(chain[1], new Point(chain[0].M_Rect.X, chain[0].M_Rect.Bottom + 5));
+            DropAt(chain[2], new Point(chain[1].M_Rect.X, chain[1].M_Rect.Bottom + 5));
+            string body = "if(0)\r\n{\r\n  rest()\r\n  ack()\r\n}\r\nversion()\r\n";
+            Assert.Equal(body, script.BlocklyToScript());
+
+            Ui.Click(space, Ui.Centre(rest.M_Rect));
+            Ui.Key(space, Keys.Delete);
+            string deleted = "if(0)\r\n{\r\n  ack()\r\n}\r\nversion()\r\n";
+            Assert.Equal(deleted, script.BlocklyToScript());
+            Ui.Key(space, Keys.Control | Keys.Z);
+            Assert.Equal(body, script.BlocklyToScript());
+            Ui.Key(space, Keys.Control | Keys.R);
+            Assert.Equal(deleted, script.BlocklyToScript());
+            Ui.Key(space, Keys.Control | Keys.Z);
+            Ui.Paint(space);
+
+            DropAt(chain[0], iff.rectProcessSplic.Location);
+            string moved = "if(0)\r\n{\r\n  get_code()\r\n  beep(0,0)\r\n  print(0)\r\n  rest()\r\n  ack()\r\n}\r\nversion()\r\n";
+            Assert.Equal(moved, script.BlocklyToScript());
+            Ui.Key(space, Keys.Control | Keys.Z);
+            Assert.Equal(body, script.BlocklyToScript());
+            Assert.Equal(new[] { chain[1], chain[2], null }, chain.Select(b => b.NextBlock));
+            Ui.Key(space, Keys.Control | Keys.R);
+            Assert.Equal(moved, script.BlocklyToScript());
+            Ui.Key(space, Keys.Control | Keys.Z);
+
+            script.AddCommand_AddBlock(rest);
+            Ui.Key(space, Keys.Control | Keys.Z);
+            Assert.Equal(deleted, script.BlocklyToScript());
+        }
+
         static Rectangle Rect(object blockly, string name) =>
             (Rectangle)blockly.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(blockly);
 

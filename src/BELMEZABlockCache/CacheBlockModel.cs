@@ -54,6 +54,24 @@ namespace RenroNo.BELMEZABlockCache
         public Point Point { get => point; set => point = value; }
         public BasicBlockly LastBlock { get => lastBlock; set => lastBlock = value; }
 
+        /// <summary>
+        /// The parent's link that held the block: the process slot it sat in, or else the parent's
+        /// next link.
+        /// </summary>
+        public BasicBlockly UpSlotBlock
+        {
+            get { return subProcessIndex == 1 ? upBlock.processBlock1 : subProcessIndex == 2 ? upBlock.processBlock2 : upBlock.NextBlock; }
+            set
+            {
+                if (subProcessIndex == 1)
+                    upBlock.processBlock1 = value;
+                else if (subProcessIndex == 2)
+                    upBlock.processBlock2 = value;
+                else
+                    upBlock.NextBlock = value;
+            }
+        }
+
         public CacheBlockModel(BasicBlockly basicBlockly)
         {
             subIndex = 0;

@@ -116,13 +116,14 @@ namespace RenroNo.BELMEZABlockCache
         /// </summary>
         public void AddCommandToHistory(Command command)
         {
+            bool canRedoOld = this.CanRedo;
             // Adding a command after undos drops the redo tail, so the new command becomes the
             // last entry.
             TrimHistoryList();
             historyList.Add(command);
             nextUndo++;
-            // The change event is raised only when the first undoable step appears.
-            if (nextUndo == 0)
+            // The change event is raised when the first undoable step appears or redo is lost.
+            if (nextUndo == 0 || canRedoOld)
             {
                 OnCanRedoCanUndoChange(null);
             }

@@ -57,7 +57,7 @@ namespace RenroNo.BELMEZABlockCache
                 if (cache.UpBlock != null)
                 {
                     cache.Block.NextBlock.UpBlockly = cache.UpBlock;
-                    cache.UpBlock.NextBlock = cache.NextBlock;
+                    cache.UpSlotBlock = cache.NextBlock;
                 }
                 else
                 {

@@ -35,8 +35,7 @@ namespace RenroNo.BELMEZABlockCache
             {
                 if (cache.UpBlock != null)
                 {
-                    cache.Block.NextBlock.UpBlockly = cache.UpBlock;
-                    cache.UpBlock.NextBlock = cache.NextBlock;
+                    NextBlockReplace();
                 }
                 else
                 {
@@ -65,12 +64,7 @@ namespace RenroNo.BELMEZABlockCache
                 return;
             if(cache.UpBlock !=null)
             {
-                if (cache.SubProcessIndex == 1)
-                    cache.UpBlock.processBlock1 = cache.NextBlock;
-                else if (cache.SubProcessIndex == 2)
-                    cache.UpBlock.processBlock2 = cache.NextBlock;
-                else
-                    cache.UpBlock.NextBlock = cache.NextBlock;
+                cache.UpSlotBlock = cache.NextBlock;
                 cache.NextBlock.UpBlockly = cache.UpBlock;
             }
         }

@@ -18,12 +18,14 @@ namespace RenroNo.BELMEZABlockCache
             {
                 beforeCache.upBlockCache.Block.ClearSubBlock(beforeCache.cache.Block);
             }
-            // LastBlock is the tail of the moved chain, taken from the before snapshot.
+            // LastBlock is the tail of the moved chain, taken from the before snapshot. The block now
+            // in the new parent's slot follows the tail again, as the splice put it.
             BasicBlockly lastieBlock = beforeCache.cache.LastBlock;
-            if (lastieBlock.NextBlock!=null)
+            BasicBlockly followBlock = afterCache.cache.UpBlock == null || afterCache.cache.SubIndex > 0 ? null : afterCache.cache.UpSlotBlock;
+            if (followBlock != null)
             {
-                afterCache.upBlockCache.NextBlock.UpBlockly = lastieBlock.NextBlock;
-                lastieBlock.NextBlock.NextBlock = afterCache.upBlockCache.NextBlock.UpBlockly;
+                followBlock.UpBlockly = lastieBlock;
+                lastieBlock.NextBlock = followBlock;
             }
             afterCache.Restore();
         }
@@ -44,7 +46,7 @@ namespace RenroNo.BELMEZABlockCache
             if (lastieBlock.NextBlock !=null)
             {
                 lastieBlock.NextBlock.UpBlockly = afterCache.upBlockCache.Block;
-                afterCache.upBlockCache.Block.NextBlock = lastieBlock.NextBlock;
+                afterCache.cache.UpSlotBlock = lastieBlock.NextBlock;
                 lastieBlock.NextBlock = null;
             }
 

@@ -86,6 +86,20 @@ namespace RenroNo.Tests
             Assert.Equal(script, blocks.BlocklyToScript());
         }
 
+        [Theory]
+        [InlineData("if(a==1)\r\n{\r\n\tb=1\r\n}\r\n", "if(a==1)\r\n{\r\n  b=1\r\n}\r\n", 5)]
+        [InlineData("if(a>100000)\r\n{\r\n}\r\n", "if(a>100000)\r\n{\r\n}\r\n", 3)]
+        [InlineData("get(0x1G)\r\n", "get()\r\n", 1)]
+        [InlineData("get(a+b+c)\r\n", "get(a+b+c)\r\n", 6)]
+        [InlineData("a=1\r\nint b=1,c=2\r\nb=c\r\n", "int b,c\r\na=1\r\nb=1\r\nc=2\r\nb=c\r\n", 9)]
+        public void OtherScriptFormsBecomeOneStackWithEveryStatement(string script, string written, int count)
+        {
+            GraphicsScript blocks = Convert(script, Ui.NewMainForm().workSpace.mesageProjectControlInfo);
+            Assert.True(blocks.CheckBocklySplice());
+            Assert.Equal(written, blocks.BlocklyToScript());
+            Assert.Equal(count, blocks.Count);
+        }
+
         [Fact]
         public void ProjectControlsAndSystemValuesBecomeTheirBlocks()
         {

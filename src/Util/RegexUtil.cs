@@ -65,8 +65,8 @@ namespace RenroNo.Util
         /// <returns></returns>
         public static bool IsHexNum(string str)
         {
-            // Needs 0x or 0X followed by at least one hex digit.
-            return Regex.IsMatch(str, @"^0[xX][a-fA-F0-9]");
+            // Needs 0x or 0X followed by one or more hex digits and nothing else.
+            return Regex.IsMatch(str, @"^0[xX][a-fA-F0-9]+$");
         }
     }
 }

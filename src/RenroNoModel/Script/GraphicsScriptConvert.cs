@@ -26,10 +26,10 @@ namespace RenroNo.RenroNoModel.Script
         public MesageProjectControlInfo mesageProjectControlInfo;
         public const string operatcomma = ",";
         /// <summary>
-        /// Characters that end a token; every one except the space, newline and NUL is also emitted
-        /// as a token of its own.
+        /// Characters that end a token; every one except the space, tab, newline and NUL is also
+        /// emitted as a token of its own.
         /// </summary>
-        string segFlag = "(){}[]+-*/%=><&|!,，; \n\0";
+        string segFlag = "(){}[]+-*/%=><&|!,，; \t\n\0";
         /// <summary>
         /// Separators that end the current token and are dropped instead of emitted.
         /// </summary>
@@ -49,6 +49,7 @@ namespace RenroNo.RenroNoModel.Script
         public void ScriptToBlockly(string script)
         {
             graphicsScript.Clear();
+            note_bef.Clear();
             int i = 0;
 
             // Each element is a single token such as an identifier, number, operator, quoted
@@ -104,8 +105,8 @@ namespace RenroNo.RenroNoModel.Script
                         words = string.Empty;
                     }
 
-                    // Drops the newline and NUL (which are in both lists) and the space, so only
-                    // real operators and brackets are emitted.
+                    // Drops the tab, newline and NUL (which are in both lists) and the space, so
+                    // only real operators and brackets are emitted.
                     if (inValidFlag.IndexOf(ch) < 0 && ch != ' ')
                     {
                         words += ch.ToString();
@@ -146,8 +147,8 @@ namespace RenroNo.RenroNoModel.Script
 
         /// <summary>
         /// Appends from the opening quote up to the closing quote, or up to a '\r' (the '\r' is not
-        /// appended). Returns the index to resume from. If neither is found, it returns the
-        /// starting index.
+        /// appended, and the index before it is returned so that the caller's step reaches it).
+        /// Returns the index to resume from. If neither is found, it returns the starting index.
         /// </summary>
         int SplitQuotes(int index, string script, ref string str)
         {
@@ -155,7 +156,7 @@ namespace RenroNo.RenroNoModel.Script
             {
                 if (script[i] == '\r')
                 {
-                    return i;
+                    return i - 1;
                 }
                 str += script[i].ToString();
 
@@ -371,9 +372,11 @@ namespace RenroNo.RenroNoModel.Script
 
             if (upBlock != null && basciBlockly != null)
             {
-                basciBlockly.UpBlockly = upBlock;
+                // An int line returns the last of its chained assignments; the first is linked.
+                BasicBlockly topBlockly = graphicsScript.FindTopBlockly(basciBlockly);
+                topBlockly.UpBlockly = upBlock;
                 if (flagNext)
-                    upBlock.NextBlock = basciBlockly;
+                    upBlock.NextBlock = topBlockly;
             }
 
             if (basciBlockly != null)
@@ -660,11 +663,10 @@ namespace RenroNo.RenroNoModel.Script
                             boolValue.strLeft = waitingList[i - 1][0];
                         else
                         {
-                            // Here the operand block is used without a null check, so a non-number
-                            // operand must parse into a block.
                             BasicBlockly l = ParseExpression(waitingList[i - 1]);
                             boolValue.leftBlock = l;
-                            l.UpBlockly = boolValue;
+                            if (l != null)
+                                l.UpBlockly = boolValue;
                         }
                     }
 
@@ -680,7 +682,8 @@ namespace RenroNo.RenroNoModel.Script
                         {
                             BasicBlockly r = ParseExpression(waitingList[i + 1]);
                             boolValue.rightBlock = r;
-                            r.UpBlockly = boolValue;
+                            if (r != null)
+                                r.UpBlockly = boolValue;
                         }
                     }
                 }
@@ -1115,11 +1118,11 @@ namespace RenroNo.RenroNoModel.Script
 
         /// <summary>
         /// Parses "int" declarations up to the end of the line. Names are registered as user
-        /// variables. Each "=" on the line adds an assignment chained after the previous block.
+        /// variables. Each "=" on the line adds an assignment chained after the previous one.
         /// </summary>
         BasicBlockly ParseInt(List<string> scriptList, BasicBlockly basicBlockly, ref int i)
         {
-            BasicBlockly firstBlock = basicBlockly;
+            BasicBlockly firstBlock = null;
             BasicBlockly assignBlock = null;
             // Skips the "int" keyword.
             i += 1;
@@ -1129,7 +1132,7 @@ namespace RenroNo.RenroNoModel.Script
                 if (scriptList[i] == "\r")
                 {
                     // Returns the last assignment on the line, or null if there was none. The
-                    // caller then links it after upBlock.
+                    // caller then links the first one after upBlock.
                     return assignBlock;
                 }
 
@@ -1145,9 +1148,9 @@ namespace RenroNo.RenroNoModel.Script
 
                     firstBlock = assignBlock;
                 }
-                else if (RegexUtil.IsVarName(scriptList[i]))
+                else if (RegexUtil.IsVarName(scriptList[i]) && scriptList[i - 1] != "=")
                 {
-                    // Registers each variable name only once.
+                    // Registers each variable name only once; a name after "=" is a value.
                     if (!graphicsScript.userValueName.Contains(scriptList[i]))
                         graphicsScript.AddUserValue(scriptList[i]);
 
@@ -1156,7 +1159,7 @@ namespace RenroNo.RenroNoModel.Script
             }
 
             // Reached only when the script ends without a line break after the declaration.
-            return null;
+            return assignBlock;
         }
         /// <summary>
         /// 逻辑判断IF
@@ -2008,12 +2011,12 @@ namespace RenroNo.RenroNoModel.Script
             return str;
         }
         /// <summary>
-        /// True only for a single token of 1 to 5 digits. Negative numbers and decimals do not
-        /// count.
+        /// True only for a single token that RegexUtil.IsConstant takes: 1 to 9 digits or a hex
+        /// number. Negative numbers and decimals do not count.
         /// </summary>
         bool IsConstant(List<string> script)
         {
-            return script.Count == 1 && Regex.IsMatch(script[0], @"^[0-9]{1,5}$");
+            return script.Count == 1 && script[0].IsConstant();
         }
         bool IsStrConstant(List<string> script)
         {
@@ -2064,7 +2067,7 @@ namespace RenroNo.RenroNoModel.Script
 
         bool IsConstant(string str)
         {
-            return Regex.IsMatch(str, @"^[0-9]{1,5}$");
+            return str.IsConstant();
         }
 
         /// <summary>
@@ -2284,7 +2287,7 @@ namespace RenroNo.RenroNoModel.Script
                 {
                     get.PageID = arguments[j];//常量
                 }
-                else if (arguments[1].StartsWith("\"") && arguments[1].EndsWith("\""))
+                else if (arguments[j].StartsWith("\"") && arguments[j].EndsWith("\""))
                 {
                     get.PageID = arguments[j];//字符串常量
                 }
@@ -2292,7 +2295,9 @@ namespace RenroNo.RenroNoModel.Script
                 {
                     subBlock_PageID = ParseExpression(arguments);
                     get.subBlock_PageID = subBlock_PageID;
-                    subBlock_PageID.UpBlockly = get;
+                    if (subBlock_PageID != null)
+                        subBlock_PageID.UpBlockly = get;
+                    break;
                 }
             }
 

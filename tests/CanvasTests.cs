@@ -112,6 +112,23 @@ namespace RenroNo.Tests
         }
 
         [Fact]
+        public void EmptySlotIsDrawnWithItsBorderAndItsTextOnce()
+        {
+            AssignmentBlock and = (AssignmentBlock)Add("BoolAndBlockly");
+            Rectangle slot = and.rectLeft;
+            using (Bitmap bmp = new Bitmap(space.Width, space.Height))
+            using (Graphics g = Graphics.FromImage(bmp))
+            {
+                script.DrawBlocks(g, space.Font, space._xAxisStart, space._yAxisStart);
+                Assert.Equal(ColorLibrary.BlocklyBordColor.ToArgb(), bmp.GetPixel(slot.X + slot.Width / 2, slot.Y).ToArgb());
+                slot.Inflate(-10, -3);
+                for (int x = slot.Left; x < slot.Right; x++)
+                    for (int y = slot.Top; y < slot.Bottom; y++)
+                        Assert.True(bmp.GetPixel(x, y).GetBrightness() > 0.5f);
+            }
+        }
+
+        [Fact]
         public void DragOnEmptyCanvasFrameSelectsAndDeleteKeyDeletes()
         {
             Add("SysAPI_Rest");
@@ -264,6 +281,10 @@ namespace RenroNo.Tests
             Assert.True(space.Focused);
             Assert.Equal("7", assign.strRight);
             Assert.Equal(2, script.cacheManage.CanUndoSetp());
+            Ui.Click(space, Ui.Centre(assign.rectLeft));
+            space.txb_Content.Text = "a";
+            Ui.Key(space.txb_Content, Keys.Return);
+            Assert.Equal("a=7\r\n", script.BlocklyToScript());
         }
 
         [Fact]

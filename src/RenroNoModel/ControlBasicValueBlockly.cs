@@ -171,6 +171,7 @@ namespace RenroNo.RenroNoModel
             }
             else
             {
+                rect3 = Rectangle.Empty;
                 M_Rect.Width = rect2.Right - M_Rect.X + 20;
                 M_Rect.Height = LineHeight;
             }

@@ -126,6 +126,7 @@ namespace RenroNo.Util
 
         public static void DrawGraphicsPathMoneBord(this Graphics g, GraphicsPath graphics, Color bgColor,Color bdColor) {
             FillGraphicsPathMone(g, graphics, bgColor);
+            DrawGraphicsPathMono(g, graphics, bdColor);
         }
 
         public static void DrawRectangle_Text(this Graphics g, Rectangle r,string str,Color color, Font font)

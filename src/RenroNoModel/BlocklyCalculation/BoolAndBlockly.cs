@@ -73,7 +73,6 @@ namespace RenroNo.RenroNoModel.BlocklyCalculation
                     DrawUtil.DrawGraphicsPathMoneBord(g, subGraphicsPath, ColorLibrary.ContentBgColor, ColorLibrary.BlocklyBordColor);
                     DrawUtil.DrawRectangle_Text_Left(g,rectLeft, strLeft, ColorLibrary.StrColor, font);
                 }
-                DrawUtil.DrawRectangle_Text(g, rectLeft, strLeft, Color.Black, font);
             }
             DrawUtil.DrawRectangle_Text(g,rectSign, sign, ColorLibrary.StrColor, font);
             if (rightBlock != null)
@@ -93,7 +92,6 @@ namespace RenroNo.RenroNoModel.BlocklyCalculation
                     DrawUtil.DrawGraphicsPathMoneBord(g, subGraphicsPath, ColorLibrary.ContentBgColor, ColorLibrary.BlocklyBordColor);
                     DrawUtil.DrawRectangle_Text_Left(g, rectRight, strRight, ColorLibrary.StrColor, font);
                 }
-                DrawUtil.DrawRectangle_Text(g, rectRight, strRight, Color.Black, font);
             }
             // Following blocks are drawn after this one so they paint over it where they overlap.
             DrawNextBlock();

@@ -34,7 +34,7 @@ namespace RenroNo.RenroNoModel.BlocklyProcess
                 str += GetNoteBef(model);
                 str += model.GetIndentStr;//tab制表符
             }
-            str += GetBlocklyToScript(leftBlock);
+            str += leftBlock != null ? leftBlock.BlocklyToScript() : strLeft;
             str += "+=";
             // A snapped value block takes precedence over the typed right-hand text.
             if (rightBlock != null)

@@ -34,7 +34,7 @@ namespace RenroNo.RenroNoModel.BlocklyProcess
                 str += GetNoteBef(model);
                 str += model.GetIndentStr;//tab制表符
             }
-            str += GetBlocklyToScript(leftBlock);
+            str += leftBlock != null ? leftBlock.BlocklyToScript() : strLeft;
             str += "/=";
             // A snapped right-hand block overrides the literal in strRight.
             if (rightBlock != null)

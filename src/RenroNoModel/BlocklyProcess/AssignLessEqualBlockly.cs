@@ -34,7 +34,7 @@ namespace RenroNo.RenroNoModel.BlocklyProcess
                 str += GetNoteBef(model);
                 str += model.GetIndentStr;//制表符 归位
             }
-            str += GetBlocklyToScript(leftBlock);
+            str += leftBlock != null ? leftBlock.BlocklyToScript() : strLeft;
             str += "-=";
             // A snapped right-hand block wins over the typed text.
             if (rightBlock != null)

@@ -33,7 +33,7 @@ namespace RenroNo.RenroNoModel.BlocklyProcess
                 str += GetNoteBef(model);
                 str += model.GetIndentStr;//tab制表符
             }
-            str += GetBlocklyToScript(leftBlock);
+            str += leftBlock != null ? leftBlock.BlocklyToScript() : strLeft;
             str += "*=";
             // A snapped right-hand block takes precedence over strRight.
             if (rightBlock != null)

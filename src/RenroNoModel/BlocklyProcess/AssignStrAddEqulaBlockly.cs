@@ -28,7 +28,7 @@ namespace RenroNo.RenroNoModel.BlocklyProcess
         {
             string str = GetNoteBef(model);
             str += model.GetIndentStr;//tab制表符
-            str += GetBlocklyToScript(leftBlock);
+            str += leftBlock != null ? leftBlock.BlocklyToScript() : strLeft;
             str += "+=";
             // A snapped right-hand block overrides the typed literal.
             if (rightBlock != null)

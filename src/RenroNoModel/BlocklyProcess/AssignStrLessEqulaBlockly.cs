@@ -27,7 +27,7 @@ namespace RenroNo.RenroNoModel.BlocklyProcess
         {
             string str = GetNoteBef(model);
             str += model.GetIndentStr;//制表符 归位
-            str += GetBlocklyToScript(leftBlock);
+            str += leftBlock != null ? leftBlock.BlocklyToScript() : strLeft;
             str += "-=";
             // A snapped right-hand block overrides the typed length.
             if (rightBlock != null)

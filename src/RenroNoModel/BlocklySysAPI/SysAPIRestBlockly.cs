@@ -8,11 +8,7 @@ namespace RenroNo.RenroNoModel.BlocklySysAPI
     /// </summary>
     class SysAPIRestBlockly : SysAPIACKBlcokly
     {
-        /// <summary>
-        /// The type reports SysAPI_Version, not a reset-specific value, so any code that switches
-        /// on M_BlockType treats this block as that type.
-        /// </summary>
-        public override BlocklyType M_BlockType => BlocklyType.SysAPI_Version;
+        public override BlocklyType M_BlockType => BlocklyType.SysAPI_Rest;
 
         public SysAPIRestBlockly() : this(0, 0)
         {

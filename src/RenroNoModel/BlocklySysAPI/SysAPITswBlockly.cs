@@ -17,9 +17,7 @@ namespace RenroNo.RenroNoModel.BlocklySysAPI
     {
         public override BlocklyType M_BlockType
         {
-            // This returns SysAPI_Vis, the same type as the show/hide block, so code that branches
-            // on M_BlockType cannot tell the two apart.
-            get { return BlocklyType.SysAPI_Vis; }
+            get { return BlocklyType.SysAPI_Tsw; }
         }
 
         public BasicBlockly block_ControlID { get => subBlock1; set => subBlock1 = value; }

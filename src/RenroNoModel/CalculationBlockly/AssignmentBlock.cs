@@ -397,9 +397,9 @@ namespace RenroNo.RenroNoModel.CalculationBlockly
                 str += this.GetNoteBef(model);
                 str += model.GetIndentStr;
             }
-            // The left side always goes through GetBlocklyToScript, while the right side falls
-            // back to strRight when empty; "a=1" is one example.
-            str += GetBlocklyToScript(leftBlock);
+            // Each side falls back to its typed text (strLeft, strRight) when its slot is empty;
+            // "a=1" is one example.
+            str += leftBlock != null ? leftBlock.BlocklyToScript() : strLeft;
             str += "=";
             if (rightBlock != null)
                 str += rightBlock.BlocklyToScript();

@@ -344,9 +344,8 @@ namespace RenroNo.RenroNoModel.CalculationBlockly
                 str += this.GetNoteBef(model);
                 str += model.GetIndentStr;
             }
-            // The left side goes through GetBlocklyToScript, while the right side falls back to
-            // strRight when the slot is empty.
-            str += GetBlocklyToScript(leftBlock);
+            // Each side falls back to its typed text when its slot is empty.
+            str += leftBlock != null ? leftBlock.BlocklyToScript() : strLeft;
             str += this.sign;
 
             if (rightBlock != null)

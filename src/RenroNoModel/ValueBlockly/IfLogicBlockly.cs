@@ -176,9 +176,9 @@ namespace RenroNo.RenroNoModel.ValueBlockly
 
                 if (this.M_BlockState == BlockState.WaitSubSplicProcess)
                 {
-                    // While a drop is pending the body moves to two line heights below the top,
-                    // using vWidth as its indent.
-                    subBlock_Process.SetRectCoord(M_Rect.X + this.vWidth, M_Rect.Y + this.LineHeight + this.LineHeight, xAxisStart, yAxisStart);
+                    // While a drop is pending the body moves one line below the first row, using
+                    // vWidth as its indent.
+                    subBlock_Process.SetRectCoord(M_Rect.X + this.vWidth, M_Rect.Y + FirstLineHeight + this.LineHeight, xAxisStart, yAxisStart);
                 }
 
                 this.rectProcess = subBlock_Process.M_Rect;

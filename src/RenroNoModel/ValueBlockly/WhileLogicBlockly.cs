@@ -129,9 +129,9 @@ namespace RenroNo.RenroNoModel.ValueBlockly
                 subBlock_Process.SetRectCoord(M_Rect.X + vWidth, M_Rect.Y + FirstLineHeight, xAxisStart, yAxisStart);
                 if (M_BlockState == BlockState.WaitSubSplicProcess)
                 {
-                    // While a block waits to go into the body, the current body moves down to two
-                    // line heights below the top, leaving one row for the preview.
-                    subBlock_Process.SetRectCoord(M_Rect.X + vWidth, M_Rect.Y + LineHeight 
+                    // While a block waits to go into the body, the current body moves down one line
+                    // below the first row, leaving one row for the preview.
+                    subBlock_Process.SetRectCoord(M_Rect.X + vWidth, M_Rect.Y + FirstLineHeight 
                         + LineHeight, xAxisStart, yAxisStart);
                 }
                 rectProcess = subBlock_Process.M_Rect;

@@ -47,10 +47,13 @@ namespace RenroNo.Tests
             form.txb_Script.Text = "a=1\r\n";
             Ui.Button(form, "脚本转积木").PerformClick();
             Ui.AddFromToolbox(form, "SysAPI_Rest");
+            form.rtb_Log.Select(0, 2);
             Ui.Button(form, "积木转脚本").PerformClick();
             Assert.Contains("积木没有拼接成一个完整的脚本", form.rtb_Log.Lines);
             form.rtb_Log.Select(form.rtb_Log.Text.IndexOf("积木没有"), 2);
             Assert.Equal(Color.Red.ToArgb(), form.rtb_Log.SelectionColor.ToArgb());
+            form.rtb_Log.Select(0, 2);
+            Assert.Equal(Color.Black.ToArgb(), form.rtb_Log.SelectionColor.ToArgb());
             Assert.Same(form.updateLog, form.workSpace.updateLog);
         }
     }

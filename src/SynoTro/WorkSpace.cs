@@ -491,10 +491,10 @@ namespace RenroNo.SynoTro
                 }
                 basicBlockly.ContentStr = textBox.Text;
                 if (basicBlockly is IEditBlocklyInterface) (basicBlockly as IEditBlocklyInterface).CMBChangeValue(textBox.Text);
-                Graphics g = textBox.CreateGraphics();
                 // The box only grows, to the content width plus a 10 pixel margin; it never
                 // shrinks as text is removed.
-                if (textBox.Width < basicBlockly.GetContentWidth(g) + 10) textBox.Width = basicBlockly.GetContentWidth(g) + 10;
+                using (Graphics g = textBox.CreateGraphics())
+                    if (textBox.Width < basicBlockly.GetContentWidth(g) + 10) textBox.Width = basicBlockly.GetContentWidth(g) + 10;
             }
         }
         public void ContentMentShow(Point p)

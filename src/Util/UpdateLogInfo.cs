@@ -24,7 +24,9 @@ namespace RenroNo.Util
 
         private void UpdateRtbLog(string str, Color color)
         {
-            // Set before appending so the appended text takes this colour.
+            // Set at the end before appending so the appended text takes this colour, whatever the
+            // user has selected.
+            rtb_LogInfo.Select(rtb_LogInfo.TextLength, 0);
             rtb_LogInfo.SelectionColor = color;
             rtb_LogInfo.AppendText(str + "\r\n");
             // Scrolls only when the box lacks focus, so a user reading or selecting isn't pulled

@@ -46,6 +46,9 @@ namespace RenroNo.Tests
             Ui.Paint(form.workSpace);
             Choose(form, other.rect2, "文本内容");
             Assert.Equal("page1.t1.txt", other.BlocklyToScript());
+            Choose(form, block.rect2, "过渡");
+            Choose(form, block.rect3, "过渡值");
+            Assert.Equal("b0.Trans.val", block.BlocklyToScript());
         }
 
         [Fact]

@@ -1,4 +1,6 @@
+using System.ComponentModel;
 using System.Linq;
+using BELMEZAControl.BELMEZAControlAttrStruct;
 using RenroNo.RenroNoModel;
 using RenroNo.RenroNoModel.BELMEZAControlAttrInfo;
 using RenroNo.RenroNoModel.BlockLyControlAttr;
@@ -120,6 +122,9 @@ namespace RenroNo.Tests
             Assert.Equal("page1.t1.txt", info.GetAttrInfo("page1.t1.txt").GetScript());
             Assert.Equal("page0.bid", info.GetAttrInfo("page0.bid").GetScript());
             Assert.Equal(typeof(string), info.GetAttrInfo("t0.txt").DataType);
+            PropertyDescriptor basic = TypeDescriptor.GetProperties(info.currentPage.GetControlOfName("t0"))["Basic"];
+            basic.GetChildProperties()["txt"].SetValue(basic.GetValue(info.currentPage.GetControlOfName("t0")), null);
+            Assert.Equal(typeof(string), info.GetAttrInfo("t0.txt").DataType);
             Assert.Null(info.GetAttrInfo("t9.txt"));
             Assert.Null(info.GetAttrInfo("t0.nope"));
             Assert.Null(info.GetAttrInfo("t0.bg.nope"));
@@ -143,6 +148,10 @@ namespace RenroNo.Tests
             Assert.Equal(new[] { "page1.t1" }, info.parModels_pub.Select(p => p.Str_script));
             Assert.Contains("val", info.GetGrouInfos(info.GetControlsScript(ATKControl.wid_type.SLIDER)[0]).Select(g => g.Script));
             Assert.DoesNotContain("val", info.GetGrouInfos(info.GetControlsScript(ATKControl.wid_type.BUTTON)[0]).Select(g => g.Script));
+            ControlScriptInfo gauge = new ControlScriptInfo { type = ATKControl.wid_type.GAUGE };
+            gauge.par.Par2 = 1;
+            Assert.Equal(new[] { "x", "y", "rofs" }, info.GetGrouInfos(gauge).Select(g => g.Script).Reverse().Take(3).Reverse());
+            Assert.NotEmpty(info.GetGrouInfos(new ControlScriptInfo { type = (ATKControl.wid_type)18 }));
         }
     }
 }

@@ -32,8 +32,8 @@ namespace BELMEZAControl
         static readonly Dictionary<wid_type, string> kinds = new Dictionary<wid_type, string>
         {
             { wid_type.PAGE, Basic + Pos + "bg:type,color " + Load + "tid bid lid rid" },
-            { wid_type.BUTTON, Basic + Pub + Pos + "bg:type,color2,color txt " + Txt + Load + "Trans:type,time,mode rad" },
-            { wid_type.BUTTON_LOCK, Basic + Pub + Pos + "bg:type,color,color2 " + Load + "txt " + Txt + "Trans:type,time,mode rad val" },
+            { wid_type.BUTTON, Basic + Pub + Pos + "bg:type,color2,color txt " + Txt + Load + "Trans:type,time,mode,val rad" },
+            { wid_type.BUTTON_LOCK, Basic + Pub + Pos + "bg:type,color,color2 " + Load + "txt " + Txt + "Trans:type,time,mode,val rad val" },
             { wid_type.CHECKBOX, Basic + Pub + Pos + "bg:color,color2 " + Load + "sharp val" },
             { wid_type.SWITCH, Basic + Pub + Pos + "bg:color,color2 fg:color,color2 " + Load + "val size" },
             { wid_type.SLIDER, Basic + Pub + Pos + "bg:type,color,color2,color3 " + Load + "val min max dir kshape kw bgw rad" },

@@ -70,9 +70,7 @@ namespace RenroNo.RenroNoModel.BELMEZAControlAttrInfo
             gAttrDelegates[15] = GetTextDecAttr;
             gAttrDelegates[16] = GetTextSlider;
             gAttrDelegates[17] = GetListAttr;
-            // This slot was already filled two lines up with the same builder, so this assignment
-            // leaves the table unchanged.
-            gAttrDelegates[6] = GetBarAttr;
+            gAttrDelegates[18] = GetBarAttr;
             gAttrDelegates[19] = GetPictureAttr;
             gAttrDelegates[20] = GetRollerAttr;
             gAttrDelegates[21] = GetTimerAttr;
@@ -173,7 +171,7 @@ namespace RenroNo.RenroNoModel.BELMEZAControlAttrInfo
                     new ControlAttrModel(ControlAttrName.hashtable["Trans_Type"] as string,"type",AttrValueType.Value,false),
                     new ControlAttrModel(ControlAttrName.hashtable["Trans_Time"] as string,"time",AttrValueType.Value,false),
                     new ControlAttrModel(ControlAttrName.hashtable["Trans_Mode"] as string,"mode",AttrValueType.Value,false),
-                    new ControlAttrModel(ControlAttrName.hashtable["Trans_Val"] as string,"mode",AttrValueType.Value,false),
+                    new ControlAttrModel(ControlAttrName.hashtable["Trans_Val"] as string,"val",AttrValueType.Value,false),
                 })
             };
             // The identity rows without pub and opa. It is used by the page and by the non-visual
@@ -305,14 +303,11 @@ namespace RenroNo.RenroNoModel.BELMEZAControlAttrInfo
             }
             else if (par.bgType == 1)
             {
-                // In the picture variant, the rows keyed "pic" and "pic2" carry the colour labels.
-                // The label text the user sees and the key that gets edited come from different
-                // names.
                 attrGroups.Add(new ControlAttrGroupInfo(ControlAttrName.hashtable["Bg"] as string, "bg", new List<ControlAttrModel>
                 {
                     new ControlAttrModel(ControlAttrName.hashtable["Bg_Type"] as string,"type",AttrValueType.Value,true),
-                    new ControlAttrModel(ControlAttrName.hashtable["Bg_Color"] as string,"pic",AttrValueType.Value,false),
-                    new ControlAttrModel(ControlAttrName.hashtable["Bg_Color2"] as string,"pic2",AttrValueType.Value,false),
+                    new ControlAttrModel(ControlAttrName.hashtable["Bg_Pic"] as string,"pic",AttrValueType.Value,false),
+                    new ControlAttrModel(ControlAttrName.hashtable["Bg_Pic2"] as string,"pic2",AttrValueType.Value,false),
                 }));
             }
             else
@@ -525,9 +520,7 @@ namespace RenroNo.RenroNoModel.BELMEZAControlAttrInfo
                     attrGroups.Add(new ControlAttrGroupInfo(ControlAttrName.hashtable["Guage_Color"] as string, "color", AttrValueType.Value, false));
                     attrGroups.Add(new ControlAttrGroupInfo(ControlAttrName.hashtable["Guage_Px"] as string, "x", AttrValueType.Value, false));
                     attrGroups.Add(new ControlAttrGroupInfo(ControlAttrName.hashtable["Guage_Py"] as string, "y", AttrValueType.Value, false));
-                    // This row reuses the key "y", so it shares the key of the row above even
-                    // though it has its own label.
-                    attrGroups.Add(new ControlAttrGroupInfo(ControlAttrName.hashtable["Guage_Rofs"] as string, "y", AttrValueType.Value, false));
+                    attrGroups.Add(new ControlAttrGroupInfo(ControlAttrName.hashtable["Guage_Rofs"] as string, "rofs", AttrValueType.Value, false));
                     break;
             }
             ControlBasicAttr attr = new ControlBasicAttr();
@@ -843,8 +836,7 @@ namespace RenroNo.RenroNoModel.BELMEZAControlAttrInfo
             return attr;
         }
         /// <summary>
-        /// Sits in the slot for type 16. It builds roller-style rows and returns the attribute
-        /// without setting its type, so the result keeps ControlBasicAttr's default type.
+        /// Sits in the slot for type 16. It builds roller-style rows.
         /// </summary>
         public ControlBasicAttr GetTextSlider(ControlScriptParameter par)
         {
@@ -891,9 +883,9 @@ namespace RenroNo.RenroNoModel.BELMEZAControlAttrInfo
             attrGroups.Add(new ControlAttrGroupInfo(ControlAttrName.hashtable["Txt_Roller_Show"] as string, "show", AttrValueType.Value, false));
             attrGroups.Add(new ControlAttrGroupInfo(ControlAttrName.hashtable["Txt_Roller_Color"] as string, "color", AttrValueType.Value, false));
             attrGroups.Add(new ControlAttrGroupInfo(ControlAttrName.hashtable["Txt_Roller_Space"] as string, "space", AttrValueType.Value, false));
-            // The selected-colour label is placed on a row keyed "mode".
-            attrGroups.Add(new ControlAttrGroupInfo(ControlAttrName.hashtable["Txt_Roller_SelColor"] as string, "mode", AttrValueType.Value, false));
+            attrGroups.Add(new ControlAttrGroupInfo(ControlAttrName.hashtable["Txt_Roller_Mode"] as string, "mode", AttrValueType.Value, false));
             ControlBasicAttr attr = new ControlBasicAttr();
+            attr.type = wid_type.TXT_SLIDER;
             attr.attrGroups = attrGroups;
             return attr;
         }
@@ -928,7 +920,7 @@ namespace RenroNo.RenroNoModel.BELMEZAControlAttrInfo
                 {
                     new ControlAttrModel(ControlAttrName.hashtable["Txt_Value"] as string,"txt",AttrValueType.Value,true),
                     new ControlAttrModel(ControlAttrName.hashtable["Txt_Size"] as string,"size",AttrValueType.Value,false),
-                    new ControlAttrModel(ControlAttrName.hashtable["Txt_Size"] as string,"font",AttrValueType.Value,false),
+                    new ControlAttrModel(ControlAttrName.hashtable["Txt_Font"] as string,"font",AttrValueType.Value,false),
                     new ControlAttrModel(ControlAttrName.hashtable["Txt_Color"] as string,"color",AttrValueType.Value,false),
                     new ControlAttrModel(ControlAttrName.hashtable["Txt_Color2"] as string,"color2",AttrValueType.Value,false),
                 }));
@@ -986,7 +978,7 @@ namespace RenroNo.RenroNoModel.BELMEZAControlAttrInfo
                     attrGroups.Add(new ControlAttrGroupInfo(ControlAttrName.hashtable["Bg"] as string, "bg", new List<ControlAttrModel>
                     {
                          new ControlAttrModel(ControlAttrName.hashtable["Bg_Type"] as string,"type",AttrValueType.Value,true),
-                         new ControlAttrModel(ControlAttrName.hashtable["Bg_Color"] as string,"pic",AttrValueType.Value,false),
+                         new ControlAttrModel(ControlAttrName.hashtable["Bg_Pic"] as string,"pic",AttrValueType.Value,false),
                     }));
                     break;
                 case 2:

@@ -207,10 +207,8 @@ namespace RenroNo.RenroNoModel.BELMEZAControlAttrInfo
                     PropertyDescriptor pdChild = properChildties[j];
                     if (!pdChild.IsBrowsable)
                         continue;
-                    // Throws NullReferenceException if a browsable child property currently holds
-                    // null, because the type is taken from the runtime value rather than the
-                    // declared property type.
-                    Type t = pdChild.GetValue(oType).GetType();
+                    // The declared type, so an attribute that holds null still has one.
+                    Type t = pdChild.PropertyType;
                     AttributeCollection atrcol = pdChild.Attributes;
                     if (!pdChild.IsBrowsable)
                     {
@@ -289,7 +287,7 @@ namespace RenroNo.RenroNoModel.BELMEZAControlAttrInfo
                     PropertyDescriptor pdChild = properChildties[j];
                     if (!pdChild.IsBrowsable)
                         continue;
-                    Type t = pdChild.GetValue(oType).GetType();
+                    Type t = pdChild.PropertyType;
                     AttributeCollection atrcol = pdChild.Attributes;
                     if (!pdChild.IsBrowsable)
                     {
@@ -364,7 +362,7 @@ namespace RenroNo.RenroNoModel.BELMEZAControlAttrInfo
                     PropertyDescriptor pdChild = properChildties[j];
                     if (!pdChild.IsBrowsable)
                         continue;
-                    Type t = pdChild.GetValue(oType).GetType();
+                    Type t = pdChild.PropertyType;
                     AttributeCollection atrcol = pdChild.Attributes;
                     if (!pdChild.IsBrowsable)
                     {
@@ -428,7 +426,7 @@ namespace RenroNo.RenroNoModel.BELMEZAControlAttrInfo
                     PropertyDescriptor pdChild = properChildties[j];
                     if (!pdChild.IsBrowsable)
                         continue;
-                    Type t = pdChild.GetValue(oType).GetType();
+                    Type t = pdChild.PropertyType;
                     AttributeCollection atrcol = pdChild.Attributes;
                     if (!pdChild.IsBrowsable)
                     {
@@ -499,7 +497,7 @@ namespace RenroNo.RenroNoModel.BELMEZAControlAttrInfo
                     PropertyDescriptor pdChild = properChildties[j];
                     if (!pdChild.IsBrowsable)
                         continue;
-                    Type t = pdChild.GetValue(oType).GetType();
+                    Type t = pdChild.PropertyType;
                     AttributeCollection atrcol = pdChild.Attributes;
                     if (!pdChild.IsBrowsable)
                     {
@@ -543,8 +541,8 @@ namespace RenroNo.RenroNoModel.BELMEZAControlAttrInfo
         }
 
         /// <summary>
-        /// One entry per browsable top-level setting, named by its display name; a setting whose
-        /// value is null throws when its type is read.
+        /// One entry per browsable top-level setting, named by its display name and typed by its
+        /// declared type.
         /// </summary>
         public List<SysParModel> GetSysPar(HmiSystemConfigEdit obj)
         {
@@ -566,7 +564,7 @@ namespace RenroNo.RenroNoModel.BELMEZAControlAttrInfo
                 PropertyDescriptorCollection properChildties = pd.GetChildProperties();
                 SysParModel model = new SysParModel();
                 model.ParName = strGroupName;
-                model.DataType = pd.GetValue(obj).GetType();
+                model.DataType = pd.PropertyType;
                 list.Add(model);
 
             }
@@ -592,7 +590,7 @@ namespace RenroNo.RenroNoModel.BELMEZAControlAttrInfo
                 PropertyDescriptorCollection properChildties = pd.GetChildProperties();
                 SysParModel model = new SysParModel();
                 model.ParName = strGroupName;
-                model.DataType = pd.GetValue(obj).GetType();
+                model.DataType = pd.PropertyType;
                 list.Add(model);
 
             }
@@ -627,9 +625,8 @@ namespace RenroNo.RenroNoModel.BELMEZAControlAttrInfo
                     continue;
                 SysParModel model = new SysParModel();
                 model.ParName = strGroupName;
-                // DataType is the runtime type of the current value, so a null setting throws
-                // here.
-                model.DataType = pd.GetValue(sys).GetType();
+                // DataType is the setting's declared type, so a null setting has one too.
+                model.DataType = pd.PropertyType;
                 return model;
 
             }

@@ -912,14 +912,15 @@ namespace RenroNo.RenroNoModel
         /// <returns>返回進入真假</returns>
         public static bool ScanGraphicsPath(Point p_Point, GraphicsPath p_GraphicsPath)
         {
-            Region region = new Region();
-            p_GraphicsPath.Reset();
-            //設置繪圖路徑的初始狀態設置為空白，用此方法可以清除圖像中出不需要的圖片。
-            region.MakeEmpty();
-            //用此方法可以重新合併帶滑鼠座標的繪圖路徑
-            region.Union(p_GraphicsPath);
-            //判斷該繪圖路徑中是否包含傳入的滑鼠詠稱該対象所包含的點的坐標就return 真!!
-            return region.IsVisible(p_Point);
+            using (Region region = new Region())
+            {
+                //設置繪圖路徑的初始狀態設置為空白，用此方法可以清除圖像中出不需要的圖片。
+                region.MakeEmpty();
+                //用此方法可以重新合併帶滑鼠座標的繪圖路徑
+                region.Union(p_GraphicsPath);
+                //判斷該繪圖路徑中是否包含傳入的滑鼠詠稱該対象所包含的點的坐標就return 真!!
+                return region.IsVisible(p_Point);
+            }
         }
 
         /// <summary>
@@ -1251,7 +1252,7 @@ namespace RenroNo.RenroNoModel
             }
         }
 
-        public void CalculatrMRect_Height(Rectangle rect, Rectangle m_rect)
+        public void CalculatrMRect_Height(Rectangle rect, ref Rectangle m_rect)
         {
             if (m_rect.Height < rect.Height + BlankY + 2)
                 m_rect.Height = rect.Height + BlankY + 2;
@@ -1260,7 +1261,7 @@ namespace RenroNo.RenroNoModel
         public void CalculatrMRect_Height(Rectangle rect)
         {
             // This only ever grows the block height. It never shrinks it.
-            if (M_Rect.Height < rect.Height + BlankY * 2)
+            if (M_Rect.Height < rect.Height + BlankY + 2)
                 M_Rect.Height = rect.Height + BlankY + 2;
         }
     }

@@ -20,7 +20,7 @@ namespace RenroNo.RenroNoModel
             List<Point> pathPoints = new List<Point> { 
                 new Point(x,y), 
                 new Point( x + 20,y ),
-                new Point(x + 30, y - 10), new Point(x + 40,y), new Point(x + w,y), new Point(x + 130, y + h), new Point(x + 40,y + h), new Point(x + 30, y + h - 10), new Point( x + 20,y+h),new Point( x ,y+h), new Point(x,y)
+                new Point(x + 30, y - 10), new Point(x + 40,y), new Point(x + w,y), new Point(x + w, y + h), new Point(x + 40,y + h), new Point(x + 30, y + h - 10), new Point( x + 20,y+h),new Point( x ,y+h), new Point(x,y)
             };
 
             return pathPoints.ToArray();
@@ -334,7 +334,7 @@ namespace RenroNo.RenroNoModel
             });
 
             outline.AddArc(new Rectangle(rect.Right - 4, rect.Y, 4, 4), 270, 90);
-            outline.AddLine(rect.Right, rect.Y + 4, rect.Right, rect.Y + 30 - 4);
+            outline.AddLine(rect.Right, rect.Y + 4, rect.Right, rect.Y + topHeight - 4);
             outline.AddArc(new Rectangle(rect.Right - 4, rect.Y + topHeight - 4, 4, 4), 0, 90);
             // The mouth's top edge is traced right to left. Its socket, between X+22 and X+34, is
             // the top socket moved right by the 10 px indent, so a block placed in the mouth snaps
@@ -630,7 +630,7 @@ namespace RenroNo.RenroNoModel
             });
 
             outline.AddArc(new Rectangle(rect.Right - 4, rect.Y, 4, 4), 270, 90);
-            outline.AddLine(rect.Right, rect.Y + 4, rect.Right, rect.Y + 30 - 4);
+            outline.AddLine(rect.Right, rect.Y + 4, rect.Right, rect.Y + topHeight - 4);
             outline.AddArc(new Rectangle(rect.Right - 4, rect.Y + topHeight - 4, 4, 4), 0, 90);
             outline.AddLines(new Point[]{
                 new Point(rect.Right - 4,rect.Y + topHeight),
@@ -653,7 +653,7 @@ namespace RenroNo.RenroNoModel
                 new Point(rect.Right - 4, rect.Y + topHeight + subHeight),
             });
             outline.AddArc(new Rectangle(rect.Right - 4, rect.Y + topHeight + subHeight, 4, 4), 270, 90);
-            outline.AddLine(rect.Right, rect.Y + topHeight + subHeight + 4, rect.Right, rect.Y + 30 + subHeight + 30 - 4);
+            outline.AddLine(rect.Right, rect.Y + topHeight + subHeight + 4, rect.Right, rect.Y + topHeight + subHeight + 30 - 4);
             outline.AddArc(new Rectangle(rect.Right - 4, rect.Y + topHeight + 30 + subHeight - 4, 4, 4), 0, 90);
 
             outline.AddLines(new Point[]{
